@@ -1,0 +1,71 @@
+// Stand-in for the game engine's UI package (UnityEngine.UI, UnityEngine.EventSystems): UI
+// components hold what is set on them; a scroll rect moves its content to its scroll position.
+namespace UnityEngine.EventSystems
+{
+	public class UIBehaviour : MonoBehaviour
+	{
+	}
+}
+
+namespace UnityEngine.UI
+{
+	using UnityEngine.EventSystems;
+
+	public class Graphic : UIBehaviour
+	{
+		public Color color = Color.white;
+	}
+
+	public class MaskableGraphic : Graphic
+	{
+	}
+
+	public class Image : MaskableGraphic
+	{
+		[SerializeField] private Sprite m_Sprite;
+
+		public Sprite sprite
+		{
+			get { return m_Sprite; }
+			set { m_Sprite = value; }
+		}
+	}
+
+	public class Selectable : UIBehaviour
+	{
+		public bool interactable = true;
+	}
+
+	public class Button : Selectable
+	{
+	}
+
+	public class ScrollRect : UIBehaviour
+	{
+		public RectTransform content;
+		public bool horizontal = true;
+		public bool inertia = true;
+		public Vector2 velocity;
+		private float m_HorizontalNormalizedPosition;
+
+		/// <summary>
+		/// 0 shows the left end of the content and 1 its right end; the content slides by the
+		/// part of its width that does not fit in this rect.
+		/// </summary>
+		public float horizontalNormalizedPosition
+		{
+			get { return m_HorizontalNormalizedPosition; }
+			set
+			{
+				m_HorizontalNormalizedPosition = value;
+				if (content != null)
+				{
+					RectTransform Viewport = transform as RectTransform;
+					float Hidden = content.rect.width - (Viewport == null ? 0 : Viewport.rect.width);
+					Vector3 Position = content.localPosition;
+					content.localPosition = new Vector3(-value * Hidden, Position.y, Position.z);
+				}
+			}
+		}
+	}
+}
