@@ -78,7 +78,7 @@ public class cBrokenTileBehaviour : MonoBehaviour
                         if (m_bAttachPlayer)
                         {
                             // The player is attached only if they have not left during the shake.
-                            cPlayerController.GetInstance().AttachToObject(m_BrokenObject);
+                            cPlayerController.GetInstance().AttachToObject(m_BrokenObject, false);
                         }
                     }
                     break;

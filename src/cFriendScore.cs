@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using ElneRex;
+using FFSocial = ElneRex.FFSocial;
 
 /// <summary>
 /// Shows a friend's avatar, name and high score, then plays a particle burst.

@@ -92,8 +92,8 @@ public class cGameCamera : MonoBehaviour
 	// Need to do this so the camera is always in the correct place even if a player is hit
 	void LateUpdate () 
 	{
-		if ((cGame.GetInstance().GetState() >= cGame.eState.STATE_RUNNING0) &&
-			(cGame.GetInstance().GetState() <= cGame.eState.STATE_RUNNING4))
+		if ((cGame.GetInstance().GetState() >= eGameState.STATE_PLAYING) &&
+			(cGame.GetInstance().GetState() <= eGameState.STATE_DEAD))
 		{
 			if (!cGame.IsPaused())
 			{

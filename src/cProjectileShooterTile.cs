@@ -11,8 +11,8 @@ public class cProjectileShooterTile : cTile
 
 	public override int GetDeathIndex()
 	{
-		// Boulder shooters use death index 1; all others use 0.
-		if (m_Behaviour.m_ProjectileType == cProjectileBehaviour.eProjectileType.PROJECTILE_TYPE_BOULDER)
+		// Fire shooters use death index 1, the fireball death; all others use 0.
+		if (m_Behaviour.m_ProjectileType == cProjectileBehaviour.eProjectileTypes.TYPE_FIRE)
 		{
 			return 1;
 		}

@@ -60,7 +60,7 @@ public class cRateMeRules_BlockRaider : cRateMeRules
 
 			if ((TODUTC - firstSeen) > m_DontShowBefore) 
 			{
-				return false;
+				return true;
 			}
 		}
 		return false;

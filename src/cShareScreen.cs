@@ -40,7 +40,7 @@ public class cShareScreen : cScreen
         m_Player = cPlayerManager.GetInstance().GetCharacterSelectPlayer(iPlayerID);
         if (m_Player != null)
         {
-            m_PlayerNode.GetComponent<cSimpleCharacterDisplay>().Show(m_Player);
+            m_PlayerNode.GetComponent<cSimpleCharacterDisplay>().Show(m_Player, false);
             m_PlayerName.text = m_Player.GetComponent<cPlayer>().m_PlayerName;
         }
 

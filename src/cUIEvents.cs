@@ -78,6 +78,7 @@ public class cUIEvents : MonoBehaviour
 		{
 			cSaveDataComponent_Player.GetInstance().GetSaveData().SetSoundEnabled(!cSaveDataComponent_Player.GetInstance().GetSaveData().GetSoundEnabled());
 			cStartScreen.GetInstance().ToggleSound(cSaveDataComponent_Player.GetInstance().GetSaveData().GetSoundEnabled());
+			cAudioManager.GetInstance().ToggleSounds(cSaveDataComponent_Player.GetInstance().GetSaveData().GetSoundEnabled());
 			cSaveDataManager.GetInstance().SaveGame();
 		}
 	}

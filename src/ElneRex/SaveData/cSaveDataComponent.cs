@@ -6,8 +6,8 @@ namespace ElneRex.SaveData
 {
 	/// <summary>
 	/// Base of every component whose data the save manager keeps. A subclass holds its data in
-	/// m_SaveData, an instance of its own [Serializable] subclass of cSaveData, and hears of each
-	/// step through the hooks below.
+	/// m_SaveData, an instance of its own [Serializable] subclass of cSaveData made in its Awake,
+	/// and hears of each step through the hooks below.
 	/// </summary>
 	public abstract class cSaveDataComponent : MonoBehaviour
 	{
@@ -28,11 +28,34 @@ namespace ElneRex.SaveData
 		protected abstract void ProcessDBSyncForDownload(Dictionary<string, object> dict);
 
 		// The manager's way in to the hooks above.
-		internal cSaveData GetSaveDataObject() { return m_SaveData; }
-		internal void OnBeforeSave() { BeforeSave(); }
-		internal void OnBeforeLoad() { BeforeLoad(); }
-		internal void OnAfterLoad() { AfterLoad(); }
-		internal void OnBeforeDelete() { BeforeDelete(); }
-		internal void OnLinkRemoteData() { LinkRemoteData(); }
+		internal cSaveData GetSaveDataObject()
+		{
+			return m_SaveData;
+		}
+
+		internal void OnBeforeSave()
+		{
+			BeforeSave();
+		}
+
+		internal void OnBeforeLoad()
+		{
+			BeforeLoad();
+		}
+
+		internal void OnAfterLoad()
+		{
+			AfterLoad();
+		}
+
+		internal void OnBeforeDelete()
+		{
+			BeforeDelete();
+		}
+
+		internal void OnLinkRemoteData()
+		{
+			LinkRemoteData();
+		}
 	}
 }
