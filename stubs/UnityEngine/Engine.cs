@@ -132,6 +132,7 @@ namespace UnityEngine
 			Time.deltaTime = 0;
 			Input.Clear();
 			Resources.Clear();
+			Physics.Clear();
 			PlayerPrefs.Unload();
 		}
 
@@ -465,7 +466,8 @@ namespace UnityEngine
 				Bounds ListenerBounds = Listener.bounds;
 				foreach (Collider Other in Active)
 				{
-					if (Other.gameObject == Listener.gameObject || !(Listener.isTrigger || Other.isTrigger))
+					if (Other.gameObject == Listener.gameObject || !(Listener.isTrigger || Other.isTrigger)
+						|| Physics.GetIgnoreLayerCollision(Listener.gameObject.layer, Other.gameObject.layer))
 					{
 						continue;
 					}

@@ -4,6 +4,30 @@ using System;
 
 namespace UnityEngine
 {
+	/// <summary>
+	/// The layer collision matrix: pairs of layers whose colliders never touch.
+	/// </summary>
+	public static class Physics
+	{
+		private static readonly bool[,] ms_Ignored = new bool[32, 32];
+
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			ms_Ignored[layer1, layer2] = ignore;
+			ms_Ignored[layer2, layer1] = ignore;
+		}
+
+		public static bool GetIgnoreLayerCollision(int layer1, int layer2)
+		{
+			return ms_Ignored[layer1, layer2];
+		}
+
+		internal static void Clear()
+		{
+			System.Array.Clear(ms_Ignored, 0, ms_Ignored.Length);
+		}
+	}
+
 	public class Collider : Component
 	{
 		public bool isTrigger;

@@ -49,8 +49,9 @@ namespace UnityEngine.UI
 		private float m_HorizontalNormalizedPosition;
 
 		/// <summary>
-		/// 0 shows the left end of the content and 1 its right end; the content slides by the
-		/// part of its width that does not fit in this rect.
+		/// 0 shows the left end of the content and 1 its right end. The content's origin is its
+		/// left edge, which starts at this rect's left edge and slides left by the part of the
+		/// content's width that does not fit.
 		/// </summary>
 		public float horizontalNormalizedPosition
 		{
@@ -61,9 +62,9 @@ namespace UnityEngine.UI
 				if (content != null)
 				{
 					RectTransform Viewport = transform as RectTransform;
-					float Hidden = content.rect.width - (Viewport == null ? 0 : Viewport.rect.width);
+					float ViewportWidth = Viewport == null ? 0 : Viewport.rect.width;
 					Vector3 Position = content.localPosition;
-					content.localPosition = new Vector3(-value * Hidden, Position.y, Position.z);
+					content.localPosition = new Vector3(-ViewportWidth / 2 - value * (content.rect.width - ViewportWidth), Position.y, Position.z);
 				}
 			}
 		}
