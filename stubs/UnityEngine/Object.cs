@@ -183,7 +183,7 @@ namespace UnityEngine
 			{
 				foreach (FieldInfo F in Current.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (F.IsInitOnly || F.IsLiteral || F.IsNotSerialized)
+					if (F.IsInitOnly || F.IsLiteral || (F.Attributes & FieldAttributes.NotSerialized) != 0)
 					{
 						continue;
 					}
@@ -223,7 +223,7 @@ namespace UnityEngine
 			{
 				return false;
 			}
-			return T.IsSerializable;
+			return (T.Attributes & TypeAttributes.Serializable) != 0;
 		}
 
 		public static void CopyFields(object Source, object Target, Dictionary<Object, Object> Map)
