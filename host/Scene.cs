@@ -70,6 +70,15 @@ namespace Host
 			Analytics.AddComponent<cAnalyticsManager>().m_Interface = Analytics.AddComponent<AnalyticsInterface>();
 			Analytics.AddComponent<cAchievements>();
 
+			// Silent clips stand in for the game's sounds.
+			string[] Sounds = { "Character/Indy_Death", "Character/Indy_Impact", "Character/Indy_Splash", "Character/Indy_Jump", "Coin_Collect",
+				"Water_Impact", "Floor_Crack", "Floor_Break", "Lava_Impact", "Stone_Impact", "Coin_Shower", "POL-pyramid-sands-stinger",
+				"SlotMachine_Pull", "SlotMachine_Stop03" };
+			foreach (string Sound in Sounds)
+			{
+				Resources.Register("Audio/Sounds/" + Sound, Clip(Sound.Substring(Sound.IndexOf('/') + 1), 0.5f));
+			}
+			Resources.Register("Audio/Ambient/Temple_Ambient_Loop", Clip("Temple_Ambient_Loop", 30));
 			GameObject Audio = Manager("Audio", Managers);
 			Audio.AddComponent<cAudioManager>();
 			GameObject Music = Make.Node("Music", Audio);

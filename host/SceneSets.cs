@@ -36,12 +36,13 @@ namespace Host
 		private static readonly SetDef[] ms_Sets =
 		{
 			new SetDef("Start", cSet.eDifficulty.START, "#.......#", "#.......#", "#.......#", "#.......#", "#.......#", "#.......#", "#...$...#", "#...$...#", "#...$...#", "#.......#"),
-			new SetDef("Welcome", cSet.eDifficulty.TUTORIAL_START, "#.......#", "#.......#", "#.......#", "#.......#", "#.......#", "#.......#", "#...$...#", "#...$...#", "#.......#", "#.......#"),
+			new SetDef("Welcome", cSet.eDifficulty.TUTORIAL_START, "#.......#", "#.......#", "#.......#", "#.......#", "#.......#", "#.......#", "#...$...#", "#...$...#", "#...$...#", "#...$...#"),
 			new SetDef("Sidestep", cSet.eDifficulty.TUTORIAL, "#.......#", "#.......#", "#...c...#", "#..$.$..#", "#.......#", "#.......#"),
 			new SetDef("Meadow", cSet.eDifficulty.EASY, "#.......#", "#f.....v#", "ppppppppp", "#...$...#", "#k..$..L#", "#.......#"),
 			new SetDef("Pond", cSet.eDifficulty.EASY, "#..www..#", "#.......#", "#..$....#", "#.wwww..#", "#.......#"),
 			new SetDef("Spikes", cSet.eDifficulty.EASY, "#.......#", "#...S...#", "#.......#", "#.S...S.#", "#.......#"),
-			new SetDef("River", cSet.eDifficulty.MEDIUM, "#.......#", "wwwwMwwww", "#.......#", "ww..[.www", "ww..=.www", "ww..h.www", "ww..].www", "#.......#"),
+			new SetDef("Bridge", cSet.eDifficulty.EASY, "#.......#", "wwww[wwww", "wwww=wwww", "wwwwhwwww", "wwww]wwww", "#.......#"),
+			new SetDef("River", cSet.eDifficulty.MEDIUM, "#.......#", "wwwwMwwww", "#.......#", "#.......#"),
 			new SetDef("Traps", cSet.eDifficulty.MEDIUM, "#.......#", "#...B...#", "#.......#", "#.y_..z_#", "#.......#"),
 			new SetDef("Gates", cSet.eDifficulty.MEDIUM, "#.......#", "###_G_###", "#.......#", "#..$....#"),
 			new SetDef("Blades", cSet.eDifficulty.HARD, "X_......#", "__......#", "__......#", "#.......#"),
