@@ -167,9 +167,9 @@ namespace Host
 		}
 
 		/// <summary>
-		/// Presses a button: calls the public method on the active component of that class, the
-		/// one on a button named after the method when there is one, as that button's click
-		/// would. A frame then runs.
+		/// Presses a button: calls the public method on the active component of that class, as
+		/// the click of the button named after the method would (a script on no button answers
+		/// for any of its methods). A frame then runs.
 		/// </summary>
 		public string Press(string Target, int? Argument = null)
 		{
@@ -181,10 +181,11 @@ namespace Host
 			string ClassName = Target.Substring(0, Dot);
 			string MethodName = Target.Substring(Dot + 1);
 
+			// A script on a button answers only for that button's method.
 			MonoBehaviour Found = null;
 			foreach (MonoBehaviour Script in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
 			{
-				if (Script.GetType().Name == ClassName && (Found == null || Script.gameObject.name == MethodName))
+				if (Script.GetType().Name == ClassName && (Script.gameObject.name == MethodName || Found == null && Script.GetComponent<Button>() == null))
 				{
 					Found = Script;
 				}

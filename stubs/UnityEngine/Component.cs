@@ -80,11 +80,6 @@ namespace UnityEngine
 				Engine.OnBehaviourEnabledChanged(this);
 			}
 		}
-
-		public bool isActiveAndEnabled
-		{
-			get { return m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy; }
-		}
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -69,12 +69,6 @@ namespace UnityEngine
 			m_Properties[name] = value;
 		}
 
-		public float GetFloat(string name)
-		{
-			object Value;
-			return m_Properties.TryGetValue(name, out Value) && Value is float ? (float)Value : 0;
-		}
-
 		public void SetTexture(string name, Texture value)
 		{
 			m_Properties[name] = value;
@@ -197,7 +191,7 @@ namespace UnityEngine
 
 	public class Light : Behaviour
 	{
-		public Color color = Color.white;
+		public Color color = new Color(1, 1, 1, 1);
 		public float intensity = 1.0f;
 		public float range = 10.0f;
 	}

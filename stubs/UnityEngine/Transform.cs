@@ -190,11 +190,6 @@ namespace UnityEngine
 			return Degrees < 0 ? Degrees + 360.0f : Degrees;
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return m_Parent == null ? localEulerAngles : rotation.eulerAngles; }
-		}
-
 		public Vector3 position
 		{
 			get { return m_Parent == null ? m_LocalPosition : m_Parent.TransformPoint(m_LocalPosition); }

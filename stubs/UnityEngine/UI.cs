@@ -13,7 +13,6 @@ namespace UnityEngine.UI
 
 	public class Graphic : UIBehaviour
 	{
-		public Color color = Color.white;
 	}
 
 	public class MaskableGraphic : Graphic
