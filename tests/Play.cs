@@ -66,6 +66,8 @@ namespace Tests
 
 		public void Dispose()
 		{
+			// A script that threw is logged by the engine, which goes on; no test should see one.
+			string Errors = string.Join("\n", Engine.Errors);
 			Game.Quit();
 			SoomlaStore.TestMarketPurchasesPay = false;
 			foreach (string Setting in m_Settings.Keys)
@@ -77,6 +79,7 @@ namespace Tests
 			{
 				Directory.Delete(DataDir, true);
 			}
+			Assert.Equal("", Errors);
 		}
 
 		/// <summary>
