@@ -40,7 +40,7 @@ public class cAchievement
 		// Only progress above the last reported value is sent, so the dictionary never receives a
 		// drop and unchanged achievements are skipped. The key is "Achievement" plus the platform
 		// name.
-		if (num > (double)PlayerPrefs.GetFloat("Achievement" + m_Name))
+		if ((float)num > PlayerPrefs.GetFloat("Achievement" + m_Name))
 		{
 			// Add throws if two achievements share a platform name within one update.
 			dict.Add(m_Name, num);

@@ -106,7 +106,8 @@ namespace ElneRex.FFSocial
 			List<string> Entries = new List<string>();
 			foreach (KeyValuePair<string, double> Entry in achievements)
 			{
-				Entries.Add(Entry.Key + " " + Entry.Value.ToString(CultureInfo.InvariantCulture) + "%");
+				// The game keeps percentages as floats: printed as one, without the double's noise.
+				Entries.Add(Entry.Key + " " + ((float)Entry.Value).ToString(CultureInfo.InvariantCulture) + "%");
 			}
 			Console.WriteLine("[achievements] submit " + string.Join(", ", Entries) + (showDialogue ? " (with dialogue)" : ""));
 		}

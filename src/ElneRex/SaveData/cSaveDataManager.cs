@@ -15,7 +15,6 @@ namespace ElneRex.SaveData
 	public class cSaveDataManager : MonoBehaviour
 	{
 		private cSaveDataComponent[]	m_Components = new cSaveDataComponent[0];
-		private bool					m_bLoaded = false;
 
 		//-----------------------------------------------------------------------------
 		// Singleton
@@ -51,11 +50,6 @@ namespace ElneRex.SaveData
 		/// </summary>
 		public void SaveGame()
 		{
-			// Until the files are read the data is still the defaults, which would overwrite them.
-			if (!m_bLoaded)
-			{
-				return;
-			}
 			foreach (cSaveDataComponent Component in m_Components)
 			{
 				Component.OnBeforeSave();
@@ -92,7 +86,6 @@ namespace ElneRex.SaveData
 					Component.ObjectToSaveData(Data);
 				}
 			}
-			m_bLoaded = true;
 			foreach (cSaveDataComponent Component in m_Components)
 			{
 				Component.OnAfterLoad();
