@@ -207,8 +207,8 @@ namespace Host
 		}
 
 		/// <summary>
-		/// What the player sees: the state, the screen and its texts, any popup, the player's
-		/// position, friends' markers along the track and the saved coins.
+		/// What the player sees: the state, the screen with its texts and buttons, any popup, the
+		/// player's position, friends' markers along the track and the saved coins.
 		/// </summary>
 		public string Show()
 		{
@@ -242,6 +242,15 @@ namespace Host
 					Text.WriteLine("  " + Label.gameObject.name + ": " + Label.text);
 				}
 			}
+			List<string> Buttons = new List<string>();
+			foreach (Button Shown in Root.GetComponentsInChildren<Button>())
+			{
+				if (Shown.enabled && Shown.interactable && !Buttons.Contains(Shown.gameObject.name))
+				{
+					Buttons.Add(Shown.gameObject.name);
+				}
+			}
+			Text.WriteLine("  buttons: " + string.Join(", ", Buttons));
 		}
 	}
 }

@@ -157,6 +157,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ObstaclesRefuseTheHop()
+		{
+			using (Play Game = new Play())
+			{
+				// The tutorial set has a column in the centre lane of its third row.
+				Game.Hop(7);
+				Assert.Equal(new Vector3(0, 0, 6.5f), Game.Position);
+				Assert.Equal(eGameState.STATE_PLAYING, Game.State);
+				Game.Game.Swipe("left");
+				Game.Game.Wait(0.3f);
+				Game.Hop(1);
+				Assert.Equal(new Vector3(-1, 0, 7.5f), Game.Position);
+			}
+		}
+
+		[Fact]
 		public void PauseCountsDownThenResumes()
 		{
 			using (Play Game = new Play())

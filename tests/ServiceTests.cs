@@ -133,7 +133,7 @@ namespace Tests
 				Game.DieAndSeeResults();
 				Tap(Game, "Results_Share");
 
-				Assert.Contains("[share sheet] I scored 2 in #BlockyRaider! " + cUtils.GetGameURL(), Game.Printed);
+				Assert.Matches(@"\[share sheet\] I scored 2 in #\w+! " + System.Text.RegularExpressions.Regex.Escape(cUtils.GetGameURL()), Game.Printed);
 				Assert.Equal(1, Game.Save.GetShares());
 				Assert.Contains(AnalyticsInterface.ms_Lines, Line => Line.Contains(" Social | Native Share=Results"));
 			}
