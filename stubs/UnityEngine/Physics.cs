@@ -1,5 +1,6 @@
-// Stand-in for the game engine's trigger colliders. Bounds are world-space boxes around the
-// collider; the engine loop (Engine.cs) sends OnTriggerEnter and OnTriggerStay from them.
+// Stand-in for the game engine's physics: the layer collision matrix and trigger colliders. Bounds
+// are world-space boxes around the collider; the engine loop (Engine.cs) sends OnTriggerEnter and
+// OnTriggerStay from them.
 using System;
 
 namespace UnityEngine
