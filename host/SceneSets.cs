@@ -65,6 +65,8 @@ namespace Host
 			Sets.m_ResetDistance = 100;
 			Sets.m_EdgeFillerTemplate = Make.Prefab("EdgeFiller");
 			Sets.m_GargoyleTemplate = Make.Prefab("Gargoyle");
+			// A detail that low quality leaves out.
+			Sets.m_GargoyleTemplate.AddComponent<cDisableOnLowQuality>();
 			GameObject Torch = Make.Prefab("WallTopTorch");
 			Torch.AddComponent<cAnimatingObjectBehaviour>().m_SwapTime = 0.2f;
 			Make.Node("FlameA", Torch);
@@ -195,6 +197,8 @@ namespace Host
 			AudioSource Source = Go.AddComponent<AudioSource>();
 			Source.clip = Scene.Clip(Clip);
 			Source.playOnAwake = false;
+			// The game mutes and pauses it with its other in-game sounds.
+			Go.AddComponent<cIngameSound>().m_AudioSource = Source;
 			return Source;
 		}
 

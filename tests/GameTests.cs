@@ -400,9 +400,10 @@ namespace Tests
 		[Fact]
 		public void SoundsFollowTheSoundSetting()
 		{
-			using (Play Game = new Play())
+			using (Play Game = new Play("GAME_TEST_SET", "Spikes"))
 			{
 				AudioSource Music = cMusic.GetInstance().GetComponent<AudioSource>();
+				AudioSource Spikes = Find<cIngameSound>().m_AudioSource;
 				Assert.True(cAudioManager.GetInstance().m_Ambient.isPlaying);
 				Game.Hop(1);
 				Assert.Contains(cAudioManager.GetInstance().m_Channels, Channel => Channel.isPlaying && Channel.clip.name == "Indy_Jump");
@@ -410,14 +411,17 @@ namespace Tests
 				// Pausing pauses the in-game sounds; resuming brings the ambience back.
 				Game.Press("cUIEvents.Back_Action");
 				Assert.False(cAudioManager.GetInstance().m_Ambient.isPlaying);
+				Assert.Equal(0, Spikes.volume);
 				Game.Press("cUIEvents.Back_Action");
 				Game.Game.Wait(3.5f);
 				Assert.True(cAudioManager.GetInstance().m_Ambient.isPlaying);
+				Assert.Equal(1, Spikes.volume);
 
 				Game.DieAndSeeResults();
 				Game.Press("cUIEvents.Back_Action");
 				Game.Press("cUIEvents.Start_Sound");
 				Assert.Equal(0, Music.volume);
+				Assert.Equal(0, Spikes.volume);
 				Assert.False(cAudioManager.GetInstance().IsSoundEnabled());
 				Assert.False(cAudioManager.GetInstance().m_Ambient.isPlaying);
 				Game.Press("cUIEvents.Start_Sound");
