@@ -90,6 +90,29 @@ namespace Tests
 			get { return m_Printed.ToString(); }
 		}
 
+		/// <summary>
+		/// How many times the stand-ins printed the text.
+		/// </summary>
+		public int Count(string Wanted)
+		{
+			return Printed.Split(Wanted).Length - 1;
+		}
+
+		/// <summary>
+		/// Whether a button the player can press is on screen.
+		/// </summary>
+		public static bool Shown(string Button)
+		{
+			foreach (UnityEngine.UI.Button Found in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Button>())
+			{
+				if (Found.gameObject.name == Button && Found.interactable)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
 		public eGameState State
 		{
 			get { return cGame.GetInstance().GetState(); }

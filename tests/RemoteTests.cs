@@ -48,23 +48,6 @@ namespace Tests
 		}
 
 		// Whether a button (an object named after the method it calls) is on screen.
-		private static bool Shown(string Name)
-		{
-			foreach (MonoBehaviour Script in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
-			{
-				if (Script.gameObject.name == Name)
-				{
-					return true;
-				}
-			}
-			return false;
-		}
-
-		private static int Count(string Printed, string Tag)
-		{
-			return Printed.Split(Tag).Length - 1;
-		}
-
 		private static void BackToMenu(Play Game)
 		{
 			Game.Press("cUIEvents.Back_Action");
@@ -99,12 +82,12 @@ namespace Tests
 			{
 				Assert.Equal(eGameState.STATE_MESSAGE, Game.State);
 				Assert.True(cMessageScreen.GetInstance().m_OK.activeSelf);
-				Assert.False(Shown("Message_Yes"));
+				Assert.False(Play.Shown("Message_Yes"));
 				BackToMenu(Game);
 				Serve("Message", Message(2, "https://example.com/sale"));
 				Game.Restart();
 				Assert.Equal(eGameState.STATE_MESSAGE, Game.State);
-				Assert.True(Shown("Message_Yes"));
+				Assert.True(Play.Shown("Message_Yes"));
 			}
 		}
 
@@ -126,7 +109,7 @@ namespace Tests
 			{
 				int FirstVideo = 0;
 				int Run = 0;
-				while (!Shown("Results_LoanCharacter") && Run < 6)
+				while (!Play.Shown("Results_LoanCharacter") && Run < 6)
 				{
 					if (Run > 0)
 					{
@@ -134,7 +117,7 @@ namespace Tests
 					}
 					Game.DieAndSeeResults();
 					++Run;
-					if (FirstVideo == 0 && Shown("Results_VideoAd"))
+					if (FirstVideo == 0 && Play.Shown("Results_VideoAd"))
 					{
 						FirstVideo = Run;
 					}
@@ -156,7 +139,7 @@ namespace Tests
 			using (Play Game = new Play())
 			{
 				Game.DieAndSeeResults();
-				for (int Run = 1; !Shown("Results_Rate") && Run < 10; ++Run)
+				for (int Run = 1; !Play.Shown("Results_Rate") && Run < 10; ++Run)
 				{
 					BackToMenu(Game);
 					Game.DieAndSeeResults();
@@ -167,7 +150,7 @@ namespace Tests
 				LetTimePass(11 * 60);
 				Game.Restart();
 				Game.Restart();
-				Assert.Equal(0, Count(Game.Printed, "[rate me]"));
+				Assert.Equal(0, Game.Count("[rate me]"));
 			}
 		}
 
@@ -179,9 +162,9 @@ namespace Tests
 			{
 				LetTimePass(11 * 60);
 				Game.Restart();
-				Assert.Equal(0, Count(Game.Printed, "[rate me]"));
+				Assert.Equal(0, Game.Count("[rate me]"));
 				Game.Restart();
-				Assert.Equal(1, Count(Game.Printed, "[rate me]"));
+				Assert.Equal(1, Game.Count("[rate me]"));
 			}
 		}
 
@@ -194,16 +177,16 @@ namespace Tests
 				LetTimePass(9 * 60);
 				Game.Restart();
 				Game.Restart();
-				Assert.Equal(0, Count(Game.Printed, "[rate me]"));
+				Assert.Equal(0, Game.Count("[rate me]"));
 				LetTimePass(2 * 60);
 				Game.Restart();
-				Assert.Equal(1, Count(Game.Printed, "[rate me]"));
+				Assert.Equal(1, Game.Count("[rate me]"));
 				LetTimePass(23 * 3600);
 				Game.Restart();
-				Assert.Equal(1, Count(Game.Printed, "[rate me]"));
+				Assert.Equal(1, Game.Count("[rate me]"));
 				LetTimePass(3600);
 				Game.Restart();
-				Assert.Equal(2, Count(Game.Printed, "[rate me]"));
+				Assert.Equal(2, Game.Count("[rate me]"));
 			}
 		}
 
@@ -215,13 +198,13 @@ namespace Tests
 			using (Play Game = new Play())
 			{
 				Game.DieAndSeeResults();
-				Assert.Equal(1, Count(Game.Printed, "[notification permission]"));
+				Assert.Equal(1, Game.Count("[notification permission]"));
 				BackToMenu(Game);
 				Game.DieAndSeeResults();
 				LetTimePass(37 * 3600);
 				Game.Restart();
 				Game.DieAndSeeResults();
-				Assert.Equal(1, Count(Game.Printed, "[notification"));
+				Assert.Equal(1, Game.Count("[notification"));
 			}
 		}
 

@@ -4,7 +4,6 @@ using System.IO;
 using System.Xml.Linq;
 using ElneRex.SaveData;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -16,21 +15,6 @@ namespace Tests
 	public class SaveTests
 	{
 		//////// HELPERS
-
-		/// <summary>
-		/// Whether a button of that name is on screen and can be pressed.
-		/// </summary>
-		private static bool Shown(string Name)
-		{
-			foreach (Button Found in UnityEngine.Object.FindObjectsOfType<Button>())
-			{
-				if (Found.gameObject.name == Name && Found.interactable)
-				{
-					return true;
-				}
-			}
-			return false;
-		}
 
 		private static string PlayerFile(Play Game)
 		{
@@ -72,7 +56,7 @@ namespace Tests
 				Game.Press("cUIEvents.Start_BatterySaving");
 				// No screen recorder on this device, so its button stays hidden; its handler is
 				// what the button would call.
-				Assert.False(Shown("Start_ReplayKit"));
+				Assert.False(Play.Shown("Start_ReplayKit"));
 				cStartScreen.GetInstance().m_ReplayKitButton.GetComponent<cUIEvents>().Start_ReplayKit();
 				Assert.Equal("SOUND OFF", Game.Text("Sound"));
 				Assert.Equal(30, Application.targetFrameRate);
@@ -133,7 +117,7 @@ namespace Tests
 				Assert.Equal(Stamp, Game.Save.GetTimeOfGiftCollection());
 				Game.Hop(3);
 				Game.DieAndSeeResults();
-				Assert.False(Shown("Results_FreeGift"));
+				Assert.False(Play.Shown("Results_FreeGift"));
 			}
 		}
 
@@ -147,7 +131,7 @@ namespace Tests
 				RestartWithSaved(Game, "m_TimeOfGiftCollection", GiftReady(Game), "m_NextFreeGift", Gift);
 				Game.Hop(1);
 				Game.DieAndSeeResults();
-				Assert.True(Shown("Results_FreeGift"));
+				Assert.True(Play.Shown("Results_FreeGift"));
 
 				Game.Press("cUIEvents.Results_FreeGift");
 				Game.WaitFor(eGameState.STATE_GIFT);
@@ -166,7 +150,7 @@ namespace Tests
 				Game.Press("cUIEvents.Gift_Continue");
 				Game.WaitFor(eGameState.STATE_DEAD);
 				Game.Game.Wait(1);
-				Assert.False(Shown("Results_FreeGift"));
+				Assert.False(Play.Shown("Results_FreeGift"));
 				Assert.Equal(Coins + Amount, Game.Save.GetCoins());
 			}
 		}

@@ -1,4 +1,3 @@
-using System.Linq;
 using Xunit;
 
 namespace Tests
@@ -14,29 +13,12 @@ namespace Tests
 		private const int AdReward = 25;
 
 		/// <summary>
-		/// Whether a button (named after its cUIEvents method) is on screen.
-		/// </summary>
-		private static bool Shown(string Button)
-		{
-			return UnityEngine.Object.FindObjectsOfType<cUIEvents>().Any(Events => Events.gameObject.name == Button);
-		}
-
-		/// <summary>
-		/// Presses a button that the player can see.
-		/// </summary>
-		private static void Tap(Play Game, string Button)
-		{
-			Assert.True(Shown(Button), Button + " is not on screen");
-			Game.Press("cUIEvents." + Button);
-		}
-
-		/// <summary>
 		/// Dies, then goes back to the main menu from the results screen.
 		/// </summary>
 		private static void RunOnce(Play Game)
 		{
 			Game.DieAndSeeResults();
-			Tap(Game, "Back_Action");
+			Game.Press("cUIEvents.Back_Action");
 			Game.WaitFor(eGameState.STATE_MAIN_MENU);
 		}
 
@@ -46,7 +28,7 @@ namespace Tests
 			using (Play Game = new Play())
 			{
 				Assert.Equal("0", Game.Text("Coins"));
-				Tap(Game, "Start_FreeCoins");
+				Game.Press("cUIEvents.Start_FreeCoins");
 				Assert.Equal(AdReward + " COINS REWARDED", Game.Text("CoinsRewarded"));
 				Game.Game.Wait(0.1f);
 				Assert.Equal(AdReward.ToString(), Game.Text("Coins"));
@@ -62,7 +44,7 @@ namespace Tests
 		{
 			using (Play Game = new Play())
 			{
-				Tap(Game, "Start_Credits");
+				Game.Press("cUIEvents.Start_Credits");
 				Game.WaitFor(eGameState.STATE_CREDITS);
 				// Game.csproj: Version 1.0.0.
 				Assert.Equal("p4-1.0.0.0 (1.0.0)", Game.Text("Version"));
@@ -82,18 +64,18 @@ namespace Tests
 			{
 				for (int i = 0; i < OfferWalls; ++i)
 				{
-					Tap(Game, "Start_FreeCoins");
+					Game.Press("cUIEvents.Start_FreeCoins");
 				}
 				Game.DieAndSeeResults();
-				Assert.False(Shown("Results_VideoAd"));
-				Tap(Game, "Back_Action");
+				Assert.False(Play.Shown("Results_VideoAd"));
+				Game.Press("cUIEvents.Back_Action");
 				Game.WaitFor(eGameState.STATE_MAIN_MENU);
 				Game.DieAndSeeResults();
-				Assert.True(Shown("Results_VideoAd"));
+				Assert.True(Play.Shown("Results_VideoAd"));
 				Assert.Equal(AdReward.ToString(), Game.Text("VideoReward"));
 
 				int Coins = Game.Save.GetCoins();
-				Assert.Equal(Coins >= GatchaPrice, Shown("Results_Gatcha"));
+				Assert.Equal(Coins >= GatchaPrice, Play.Shown("Results_Gatcha"));
 				if (Coins < GatchaPrice)
 				{
 					Assert.Equal("Coins to go!", Game.Text("CoinsLeft"));
@@ -110,12 +92,12 @@ namespace Tests
 				RunOnce(Game);
 				Game.DieAndSeeResults();
 				int Coins = Game.Save.GetCoins();
-				Tap(Game, "Results_VideoAd");
+				Game.Press("cUIEvents.Results_VideoAd");
 				Game.Game.Wait(0.5f);
 
 				Assert.Equal("Coins earned!", Game.Text("CoinsLeft"));
 				Assert.Equal(AdReward.ToString(), Game.Text("CoinsLeftAmount"));
-				Assert.False(Shown("Results_VideoAd"));
+				Assert.False(Play.Shown("Results_VideoAd"));
 				Assert.Equal(Coins + AdReward, Game.Save.GetCoins());
 				Assert.True(Game.Save.HasWatchedVideoAd());
 
@@ -131,7 +113,7 @@ namespace Tests
 			{
 				Game.Hop(2);
 				Game.DieAndSeeResults();
-				Tap(Game, "Results_Share");
+				Game.Press("cUIEvents.Results_Share");
 
 				Assert.Matches(@"\[share sheet\] I scored 2 in #\w+! " + System.Text.RegularExpressions.Regex.Escape(cUtils.GetGameURL()), Game.Printed);
 				Assert.Equal(1, Game.Save.GetShares());

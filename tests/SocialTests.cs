@@ -1,5 +1,4 @@
 using System.IO;
-using System.Text.RegularExpressions;
 using ElneRex.FFSocial;
 using UnityEngine;
 using Xunit;
@@ -15,11 +14,6 @@ namespace Tests
 		private const string m_ScoreAchievement = "CgkIq4v2m9QbEAIQAQ";		// Score 100
 		private const string m_CoinsAchievement = "CgkIq4v2m9QbEAIQAg";		// CoinsCollected 500
 		private const string m_ShareAchievement = "CgkIq4v2m9QbEAIQBQ";		// Share 1
-
-		private static int Count(string Printed, string Wanted)
-		{
-			return Regex.Matches(Printed, Regex.Escape(Wanted)).Count;
-		}
 
 		private static string FriendsFile(string Lines)
 		{
@@ -71,8 +65,8 @@ namespace Tests
 				// One row and one coin: 1% of a score of 100, 0.2% of 500 coins, sent once each.
 				Game.DieAndSeeResults();
 				Assert.Equal("1", Game.Text("Score"));
-				Assert.Equal(1, Count(Game.Printed, m_ScoreAchievement + " 1%"));
-				Assert.Equal(1, Count(Game.Printed, m_CoinsAchievement + " 0.2%"));
+				Assert.Equal(1, Game.Count(m_ScoreAchievement + " 1%"));
+				Assert.Equal(1, Game.Count(m_CoinsAchievement + " 0.2%"));
 				Assert.Equal(1f, PlayerPrefs.GetFloat("Achievement" + m_ScoreAchievement));
 
 				// One share reaches the amount: 100%, then never again, not even after a restart.
@@ -81,8 +75,8 @@ namespace Tests
 				Game.Restart();
 				Game.DieAndSeeResults();
 				Game.Press("cUIEvents.Results_Share");
-				Assert.Equal(1, Count(Game.Printed, m_ShareAchievement + " 100%"));
-				Assert.Equal(1, Count(Game.Printed, m_ScoreAchievement));
+				Assert.Equal(1, Game.Count(m_ShareAchievement + " 100%"));
+				Assert.Equal(1, Game.Count(m_ScoreAchievement));
 				Assert.Equal(100f, PlayerPrefs.GetFloat("Achievement" + m_ShareAchievement));
 			}
 		}

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Soomla.Store;
-using UnityEngine.UI;
 using Xunit;
 
 namespace Tests
@@ -13,21 +12,6 @@ namespace Tests
 	public class StoreTests
 	{
 		//////// HELPERS
-
-		/// <summary>
-		/// Whether a button of that name is on screen and can be pressed.
-		/// </summary>
-		private static bool Shown(string Name)
-		{
-			foreach (Button Found in UnityEngine.Object.FindObjectsOfType<Button>())
-			{
-				if (Found.gameObject.name == Name && Found.interactable)
-				{
-					return true;
-				}
-			}
-			return false;
-		}
 
 		private static bool Owned(int ID)
 		{
@@ -83,7 +67,7 @@ namespace Tests
 			Run(Game);
 			Run(Game);
 			Game.DieAndSeeResults();
-			Assert.True(Shown("Results_LoanCharacter"));
+			Assert.True(Play.Shown("Results_LoanCharacter"));
 			Game.Press("cUIEvents.Results_LoanCharacter", 0);
 			Game.Game.Wait(1);
 			return Game.Save.GetLoanedCharacter();
@@ -98,15 +82,15 @@ namespace Tests
 			{
 				OpenCard(Game, 0);
 				Assert.Equal(new[] { "Explorer", "1\\6", "1" }, new[] { Game.Text("Name"), Game.Text("Count"), Game.Text("Owned") });
-				Assert.True(Shown("Characters_Equip") && Shown("Characters_Right"));
-				Assert.False(Shown("Characters_Left") || Shown("Characters_Buy"));
+				Assert.True(Play.Shown("Characters_Equip") && Play.Shown("Characters_Right"));
+				Assert.False(Play.Shown("Characters_Left") || Play.Shown("Characters_Buy"));
 
 				// A store character: locked, with its catalogue price.
 				Game.Press("cUIEvents.Characters_Right");
 				Game.Game.Wait(1);
 				Assert.Equal(new[] { "Clara", "2\\6", "£1.99" }, new[] { Game.Text("Name"), Game.Text("Count"), Game.Text("Price") });
-				Assert.True(Shown("Characters_Buy") && Shown("Characters_Left"));
-				Assert.False(Shown("Characters_Equip") || Shown("Characters_SpecialPurchase"));
+				Assert.True(Play.Shown("Characters_Buy") && Play.Shown("Characters_Left"));
+				Assert.False(Play.Shown("Characters_Equip") || Play.Shown("Characters_SpecialPurchase"));
 
 				// The special character has its own offer; the last card has no right arrow.
 				Game.Press("cUIEvents.Characters_Right");
@@ -114,12 +98,12 @@ namespace Tests
 				Game.Press("cUIEvents.Characters_Right");
 				Game.Game.Wait(1);
 				Assert.Equal("Luna", Game.Text("Name"));
-				Assert.True(Shown("Characters_SpecialPurchase"));
-				Assert.False(Shown("Characters_Buy"));
+				Assert.True(Play.Shown("Characters_SpecialPurchase"));
+				Assert.False(Play.Shown("Characters_Buy"));
 				Game.Press("cUIEvents.Characters_Right");
 				Game.Game.Wait(1);
 				Assert.Equal(new[] { "Random", "6\\6" }, new[] { Game.Text("Name"), Game.Text("Count") });
-				Assert.False(Shown("Characters_Right"));
+				Assert.False(Play.Shown("Characters_Right"));
 			}
 		}
 
@@ -134,7 +118,7 @@ namespace Tests
 				Assert.Contains("[store] buy Clara (br_clara) for 1.99: cancelled, not paid", Game.Printed);
 				Assert.Equal(eGameState.STATE_CHARACTER_SELECT, Game.State);
 				Assert.Equal("£1.99", Game.Text("Price"));
-				Assert.True(Shown("Characters_Buy"));
+				Assert.True(Play.Shown("Characters_Buy"));
 				Assert.False(Owned(1));
 				Assert.Equal(0, Game.Save.GetCoins());
 			}
@@ -153,7 +137,7 @@ namespace Tests
 				Game.Press("cUIEvents.Back_Action");
 				Game.Game.Wait(1);
 				Assert.Equal(new[] { "Clara", "2" }, new[] { Game.Text("Name"), Game.Text("Owned") });
-				Assert.True(Shown("Characters_Equip"));
+				Assert.True(Play.Shown("Characters_Equip"));
 
 				Game.Restart();
 				Assert.True(Owned(1));
@@ -294,7 +278,7 @@ namespace Tests
 					Run(Game);
 				}
 				Game.DieAndSeeResults();
-				Assert.True(Shown("Results_SuggestedPurchase"));
+				Assert.True(Play.Shown("Results_SuggestedPurchase"));
 				string Name = Game.Text("Name");
 				Assert.Equal("£1.99", Game.Text("Price"));
 
@@ -317,7 +301,7 @@ namespace Tests
 			{
 				// Not offered while the coins fall short of its price.
 				Game.DieAndSeeResults();
-				Assert.False(Shown("Results_Gatcha"));
+				Assert.False(Play.Shown("Results_Gatcha"));
 				Game.Press("cUIEvents.Back_Action");
 				Game.Game.Wait(1);
 				// The offer wall pays 25 coins a time.
