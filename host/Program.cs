@@ -167,9 +167,10 @@ namespace Host
 		}
 
 		/// <summary>
-		/// Presses a button: calls the public method on the active component of that class, as
-		/// the click of the button named after the method would (a script on no button answers
-		/// for any of its methods). A frame then runs.
+		/// Presses a button as a finger does: a touch on one frame, then the release frame, on
+		/// which the click calls the public method on the active component of that class (the
+		/// button named after the method; a script on no button answers for any of its methods)
+		/// before the game's scripts read the touch.
 		/// </summary>
 		public string Press(string Target, int? Argument = null)
 		{
@@ -201,8 +202,10 @@ namespace Host
 				return Target + " is not enabled";
 			}
 			object[] Arguments = Method.GetParameters().Length == 1 ? new object[] { Argument ?? 0 } : null;
-			Method.Invoke(Found, Arguments);
+			Input.Feed(Centre, true, false);
 			Engine.Frame(FrameTime);
+			Input.Feed(Centre, false, true);
+			Engine.Frame(FrameTime, () => Method.Invoke(Found, Arguments));
 			return "pressed " + Target;
 		}
 

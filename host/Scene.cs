@@ -271,7 +271,7 @@ namespace Host
 			GameCamera.m_RightDistance = 2;
 			GameCamera.m_LeftRightLerp = 2;
 			GameCamera.m_IdleSpeed = 0.4f;
-			GameCamera.m_DeathAnim = Make.Curve(0, 0, 1, 1);
+			GameCamera.m_DeathAnim = Make.Curve(0, 1, 1, 0);
 			// The post effects, in the order of cPlayer's camera effect flags.
 			string[] Effects = { "VignetteDarken", "VignetteVHS", "VignetteDoubleVision", "VignetteAlien", "BloomLuna", "BloomAsh", "BloomDisco",
 				"VortexDrunkDistort", "Fishbowl", "SepiaStandard", "ContrastCorrupted", "ScreenRainbow", "ScreenRed", "ScreenSteam", "ScreenGreen",

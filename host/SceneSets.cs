@@ -45,7 +45,7 @@ namespace Host
 			new SetDef("River", cSet.eDifficulty.MEDIUM, "#.......#", "wwwwMwwww", "#.......#", "#.......#"),
 			new SetDef("Traps", cSet.eDifficulty.MEDIUM, "#.......#", "#...B...#", "#.......#", "#.y_..z_#", "#.......#"),
 			new SetDef("Gates", cSet.eDifficulty.MEDIUM, "#.......#", "###_G_###", "#.......#", "#..$....#"),
-			new SetDef("Blades", cSet.eDifficulty.HARD, "X_......#", "__......#", "__......#", "#.......#"),
+			new SetDef("Blades", cSet.eDifficulty.HARD, "__......#", "X_......#", "__......#", "#.......#"),
 			new SetDef("Fire", cSet.eDifficulty.HARD, "#.......#", "F.......R", "#.......#", "#.n.....#", "#._.....#", "#.......#"),
 			new SetDef("Rails", cSet.eDifficulty.HARD, "#.......#", "____T____", "#.......#", "#...$...#"),
 			new SetDef("Crumble", cSet.eDifficulty.VERY_HARD, "#.......#", "#lllKlll#", "#.......#", "#aaa.aaa#", "#.......#"),

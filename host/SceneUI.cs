@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using ElneRex;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 // SceneUI.Build would hide the helper class of the same name.
 
@@ -95,14 +96,21 @@ namespace Host
 			// The carousel is a scroll view; its content gets one card per character.
 			GameObject Carousel = Make.UINode("Carousel", Root, 1080, 1920);
 			cCharacterSelectScreen Select = Carousel.AddComponent<cCharacterSelectScreen>();
-			Select.m_StartSnapSpeed = 100;
+			// A swipe settles on the next card: the coast dies away fast and the snap starts below
+			// 2000 pixels a second.
+			Select.m_StartSnapSpeed = 2000;
 			Select.m_RotationSpeed = 90;
 			Select.m_RotationDelay = 1;
 
 			// The content starts at the view's left edge, so the card scrolled to sits at x 0.
 			GameObject Viewport = Make.UINode("Viewport", Carousel, 1080, 1920);
 			Select.m_CharacterContainer = Make.UINode("Characters", Viewport, 1080, 600);
-			Carousel.AddComponent<ScrollRect>().content = (RectTransform)Select.m_CharacterContainer.transform;
+			ScrollRect Scroll = Carousel.AddComponent<ScrollRect>();
+			Scroll.content = (RectTransform)Select.m_CharacterContainer.transform;
+			Scroll.decelerationRate = 0.001f;
+			EventTrigger Drag = Carousel.AddComponent<EventTrigger>();
+			Drag.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.Drag, target = Select, methodName = "OnDrag" });
+			Drag.triggers.Add(new EventTrigger.Entry { eventID = EventTriggerType.EndDrag, target = Select, methodName = "DragEnd" });
 
 			GameObject Card = Make.Prefab("CharacterCard", true);
 			((RectTransform)Card.transform).sizeDelta = new Vector2(300, 600);

@@ -178,11 +178,8 @@ namespace Tests
 			using (Play Game = new Play())
 			{
 				Game.Hop(1);
-				// A touch half made when a button is pressed is cancelled, so no hop follows.
-				Input.Feed(new Vector3(540, 960, 0), true, false);
-				Game.Game.Wait(0.1f);
+				// The touch of a button press is cancelled, so no hop follows.
 				Game.Press("cUIEvents.Back_Action");
-				Input.Feed(new Vector3(540, 960, 0), false, true);
 				Assert.Equal(eGameState.STATE_PAUSED, Game.State);
 				Assert.True(cGame.IsPaused());
 				Assert.Equal("PAUSED", Game.Text("Paused"));
@@ -343,7 +340,7 @@ namespace Tests
 		[Theory]
 		[InlineData("Spikes", 6, "TILE_TYPE_SPIKES", "DeathGeneric")]
 		[InlineData("Traps", 6, "TILE_TYPE_BEAR_TRAP", "DeathGeneric")]
-		[InlineData("Blades", 5, "TILE_TYPE_BLADE", "DeathGeneric")]
+		[InlineData("Blades", 6, "TILE_TYPE_BLADE", "DeathGeneric")]
 		[InlineData("Gates", 6, "TILE_TYPE_GATE", "DeathGeneric")]
 		[InlineData("Fire", 6, "TILE_TYPE_PROJECTILE_SHOOTER", "DeathFireball")]
 		[InlineData("Rails", 6, "TILE_TYPE_TRAIN_TRACK", "DeathGeneric")]

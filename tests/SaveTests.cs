@@ -49,15 +49,13 @@ namespace Tests
 		[Fact]
 		public void SettingsAreSavedAndStillThereAtTheNextStart()
 		{
-			using (Play Game = new Play())
+			using (Play Game = new Play("GAME_SCREEN_RECORDER", "1"))
 			{
 				Game.Press("cUIEvents.Start_Settings");
 				Game.Press("cUIEvents.Start_Sound");
 				Game.Press("cUIEvents.Start_BatterySaving");
-				// No screen recorder on this device, so its button stays hidden; its handler is
-				// what the button would call.
-				Assert.False(Play.Shown("Start_ReplayKit"));
-				cStartScreen.GetInstance().m_ReplayKitButton.GetComponent<cUIEvents>().Start_ReplayKit();
+				Game.Press("cUIEvents.Start_ReplayKit");
+				Assert.Equal("ON", Game.Text("ReplayKit"));
 				Assert.Equal("SOUND OFF", Game.Text("Sound"));
 				Assert.Equal(30, Application.targetFrameRate);
 
@@ -66,7 +64,7 @@ namespace Tests
 				Assert.Equal(0, cMusic.GetInstance().GetComponent<AudioSource>().volume);
 				Assert.True(cStartScreen.GetInstance().m_BatterySaveOn.activeSelf);
 				Assert.Equal(30, Application.targetFrameRate);
-				Assert.True(Game.Save.IsReplayKitEnabled());
+				Assert.Equal("ON", Game.Text("ReplayKit"));
 			}
 		}
 

@@ -108,6 +108,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ASwipeDragsTheCarouselOntoTheNextCard()
+		{
+			using (Play Game = new Play())
+			{
+				OpenCard(Game, 0);
+				Game.Game.Swipe("left");
+				Game.Game.Wait(2);
+				Assert.Equal(new[] { "Clara", "2\\6" }, new[] { Game.Text("Name"), Game.Text("Count") });
+				Assert.Equal(0.2f, cCharacterSelectScreen.GetInstance().GetComponent<UnityEngine.UI.ScrollRect>().horizontalNormalizedPosition, 3);
+				Game.Game.Swipe("right");
+				Game.Game.Wait(2);
+				Assert.Equal("Explorer", Game.Text("Name"));
+			}
+		}
+
+		[Fact]
 		public void UnpaidPurchaseLeavesTheCharacterLockedWithItsPrice()
 		{
 			using (Play Game = new Play())

@@ -48,10 +48,10 @@ namespace ElneRex
 			return m_AndroidPackage;
 		}
 
-		// No screen recorder here.
+		// A screen recorder only under the setting GAME_SCREEN_RECORDER=1.
 		public bool IsReplayKitAvailable()
 		{
-			return false;
+			return Environment.GetEnvironmentVariable("GAME_SCREEN_RECORDER") == "1";
 		}
 
 		/// <summary>

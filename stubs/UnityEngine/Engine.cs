@@ -1,7 +1,7 @@
 // Stand-in for the game engine's player loop. The start program (host/) and the tests build a
 // scene, then call Engine.Frame once a frame. Scripts get their messages by reflection on their
 // own class and its bases, private or not: Awake once when first active, OnEnable/OnDisable on
-// each change, Start before the first Update, then each frame trigger contacts, Update,
+// each change, Start before the first Update, then each frame trigger contacts, UI events, Update,
 // coroutines, LateUpdate, end-of-frame coroutines and pending destroys; OnDestroy last.
 // An exception in a message is logged and the frame goes on, as in the engine.
 using System;
@@ -38,9 +38,10 @@ namespace UnityEngine
 		public static int FrameCount { get; private set; }
 
 		/// <summary>
-		/// Runs one frame of deltaTime seconds.
+		/// Runs one frame of deltaTime seconds. UIEvents, if given, is what the event system sends
+		/// to the UI this frame (a button's click), before the scripts' updates read the input.
 		/// </summary>
-		public static void Frame(float DeltaTime)
+		public static void Frame(float DeltaTime, Action UIEvents = null)
 		{
 			++FrameCount;
 			Time.deltaTime = DeltaTime;
@@ -62,6 +63,18 @@ namespace UnityEngine
 			}
 
 			RunTriggers();
+
+			try
+			{
+				if (UIEvents != null)
+				{
+					UIEvents();
+				}
+			}
+			catch (TargetInvocationException E)
+			{
+				LogError(E.InnerException);
+			}
 
 			foreach (MonoBehaviour Script in ms_Updaters.ToArray())
 			{

@@ -100,7 +100,8 @@ namespace UnityEngine
 		private bool m_bInstanced;
 
 		// The engine gives each renderer its own copies of its materials the first time they are
-		// asked for through material or materials.
+		// asked for through material or materials. A material assigned to material is shared
+		// until material is read again.
 		private void Instance()
 		{
 			if (!m_bInstanced)
@@ -131,7 +132,7 @@ namespace UnityEngine
 			}
 			set
 			{
-				m_bInstanced = true;
+				m_bInstanced = false;
 				SetFirst(value);
 			}
 		}
