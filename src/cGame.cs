@@ -1,5 +1,6 @@
 using UnityEngine;
 using ElneRex;
+using ElneRex.FFSocial;
 using ElneRex.RemoteData;
 using ElneRex.SaveData;
 
@@ -85,6 +86,11 @@ public class cGame : cInput
 				// The death effect plays out before the results, which share a picture of it.
 				if (m_fTimer >= m_DyingTime)
 				{
+					// Runs finished before the first sign-in, kept by the results screen's save.
+					if (!cNativeSocial.Agent.IsLoggedIn())
+					{
+						cSaveDataComponent_Player.GetInstance().GetSaveData().IncrementRunsBeforeGameCenter();
+					}
 					m_Screenshot = FatApp.GetInstance().TakeScreenshot();
 					SetState(eGameState.STATE_DEAD);
 				}
@@ -162,6 +168,7 @@ public class cGame : cInput
 		cPlayerController.GetInstance().Reset();
 		cGameCamera.GetInstance().Reset();
 		cAudioManager.GetInstance().ResetGame();
+		cMusic.GetInstance().FadeIn();
 
 		cRemoteDataManager RemoteData = cRemoteDataManager.GetInstance();
 		if (RemoteData != null && RemoteData.HasFFMessage())
@@ -241,10 +248,12 @@ public class cGame : cInput
 			if (cSaveDataComponent_Player.GetInstance().GetSaveData().GetLoanedCharacter() > 0)
 			{
 				cSaveDataComponent_Player.GetInstance().GetSaveData().IncrementLoanedCharacterPlays();
+				cSaveDataManager.GetInstance().SaveGame();
 			}
 
 			SetState(eGameState.STATE_PLAYING);
 			cPlayerController.GetInstance().Play();
+			cMusic.GetInstance().FadeOut();
 		}
 	}
 

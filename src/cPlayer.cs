@@ -249,9 +249,8 @@ public class cPlayer : MonoBehaviour, iStoreItem
 
     public void OnPositionReset(float fOffset)
     {
-        // Trails are cleared only when the offset is positive, so a trail is not drawn across the
-        // jump.
-        if (fOffset > 0.0f)
+        // Trails are cleared on any shift, so a trail is not drawn across the jump.
+        if (fOffset != 0.0f)
         {
             StartCoroutine(ResetTrails());
         }

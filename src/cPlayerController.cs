@@ -598,6 +598,7 @@ public class cPlayerController : cInput
 		m_Player.OnPositionReset(fOffset);
 
 		GetBehaviour<cPlayerBehaviourMovement>().OnPositionReset(fOffset);
+		m_AttachToObjectOffset.z += fOffset;
 
 		ApplyScale();
 		ApplyRotation();

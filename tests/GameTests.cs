@@ -422,6 +422,8 @@ namespace Tests
 				Assert.False(cAudioManager.GetInstance().IsSoundEnabled());
 				Assert.False(cAudioManager.GetInstance().m_Ambient.isPlaying);
 				Game.Press("cUIEvents.Start_Sound");
+				// The music fades back in.
+				Game.Game.Wait(1.1f);
 				Assert.Equal(1, Music.volume);
 				Assert.True(cAudioManager.GetInstance().m_Ambient.isPlaying);
 			}

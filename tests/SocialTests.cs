@@ -101,5 +101,22 @@ namespace Tests
 			}
 			File.Delete(Friends);
 		}
+
+		[Fact]
+		public void TheFirstSignInTellsTheRunsPlayedBeforeIt()
+		{
+			// The friends file is written only after two runs, so the restart signs in.
+			string Friends = Path.Combine(Path.GetTempPath(), "friends-" + System.Guid.NewGuid().ToString("N"));
+			using (Play Game = new Play("GAME_FRIENDS", Friends))
+			{
+				Game.DieAndSeeResults();
+				Game.Press("cUIEvents.Back_Action");
+				Game.DieAndSeeResults();
+				File.WriteAllText(Friends, "Ann,3\n");
+				Game.Restart();
+				Assert.Contains(AnalyticsInterface.ms_Lines, Line => Line.StartsWith("[analytics] LogEvent Social | Type=GooglePlay | Runs Completed=2 |"));
+			}
+			File.Delete(Friends);
+		}
 	}
 }

@@ -257,6 +257,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ALoanPlayIsSavedAsTheRunStarts()
+		{
+			using (Play Game = new Play())
+			{
+				Borrow(Game);
+				Game.Hop(1);
+				Game.Restart();
+				Assert.Equal(1, Game.Save.GetLoanedCharacterPlays());
+			}
+		}
+
+		[Fact]
 		public void TheLoanBannerBuysTheBorrowedCharacter()
 		{
 			using (Play Game = new Play())
