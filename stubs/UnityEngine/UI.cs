@@ -124,8 +124,7 @@ namespace UnityEngine.UI
 				SendToTriggers(EventTriggerType.Drag);
 				if (horizontal)
 				{
-					Canvas Owner = GetComponentInParent<Canvas>();
-					float Moved = (m_LastTouch.x - m_TouchStart.x) / (Owner == null ? 1 : Owner.scaleFactor);
+					float Moved = m_LastTouch.x - m_TouchStart.x;
 					horizontalNormalizedPosition = Mathf.Clamp(m_DragStartPosition - Moved / ScrollWidth(), 0, 1);
 				}
 			}
@@ -144,10 +143,6 @@ namespace UnityEngine.UI
 		// dies away while inertia is on.
 		private void LateUpdate()
 		{
-			if (content == null)
-			{
-				return;
-			}
 			if (m_bDragging)
 			{
 				float FingerVelocity = (content.localPosition.x - m_PreviousContentX) / Time.deltaTime;
