@@ -370,6 +370,8 @@ public class cAudioManager : MonoBehaviour
 		// The channel is assigned even when sound is disabled, so StopSound and duplicate checks
 		// still see it.
 		m_SoundsPlayedOnChannel[m_NextFreeChannel] = sound;
+		// A fade still running on this channel would silence the new sound.
+		m_SoundsToFadeOut.Remove(m_NextFreeChannel);
 		m_Channels[m_NextFreeChannel].clip = soundToPlay;
 		if (m_bSoundEnabled || bForce)
 		{

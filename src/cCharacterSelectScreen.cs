@@ -235,8 +235,8 @@ public class cCharacterSelectScreen : MonoBehaviour {
             if (bRotate && i == FoundCharacter) {
                 RotationY += m_RotationSpeed * Time.deltaTime;
             } else {
-                // Characters that are not spinning ease back to face forward.
-                RotationY = Mathf.Lerp(RotationY, 0, Time.deltaTime * 5);
+                // Characters that are not spinning ease back the short way to face forward.
+                RotationY = Mathf.LerpAngle(RotationY, 0, Time.deltaTime * 5);
             }
             m_Characters[i].transform.GetChild(0).localEulerAngles = new Vector3(0, RotationY, 0);
 

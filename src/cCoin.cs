@@ -125,6 +125,7 @@ public class cCoin : MonoBehaviour
                     if (m_PotoGold != null)
                     {
                         cObjectManager.GetInstance().DoneWithObject(m_PotoGold);
+                        m_PotoGold = null;
                     }
 
                     m_bPotogold = cPlayerManager.GetInstance().IsPotoGoldUnlocked();
@@ -169,10 +170,10 @@ public class cCoin : MonoBehaviour
                         m_CoinObject.transform.localPosition = m_StartPosition;
 
                         m_CollectEffect.SetActive(false);
-                        // This uses m_CollectionTime before it is reset on the next line, so after
-                        // a pot of gold it reads the curve at 0.1 seconds rather than at its end.
-                        m_CollectEffect.transform.localPosition = new Vector3(m_StartPosition.x, m_StartPosition.y + m_CollectionAnimation.Evaluate(m_CollectionTime), m_StartPosition.z);
+                        // The time is reset first, so after a pot of gold the curve is read at its
+                        // end rather than at 0.1 seconds.
                         m_CollectionTime = m_CollectionAnimation.keys[m_CollectionAnimation.length - 1].time;
+                        m_CollectEffect.transform.localPosition = new Vector3(m_StartPosition.x, m_StartPosition.y + m_CollectionAnimation.Evaluate(m_CollectionTime), m_StartPosition.z);
 
                         m_RotationTime = 2;
                         transform.localEulerAngles = new Vector3(0, UnityEngine.Random.Range(0.0f, 360.0f), 0);

@@ -82,18 +82,18 @@ public class cMovingObjectBehaviour : MonoBehaviour
                 {
                     Vector3 FromPosition = m_Object.transform.localPosition;
 
+                    m_bResetting = false;
                     Vector3 ToPosition = CalculatePositionAfterTime(ref m_JourneyLeg, Time.deltaTime);
                     ToPosition.y += m_HeightOffset;
                     m_Object.transform.localPosition = ToPosition;
 
                     // A reset leg snaps the object back to node 0, so that frame's jump is not
-                    // reported as movement. The flag is cleared each frame after use.
+                    // reported as movement. The flag is cleared before each frame's step, so a
+                    // lookahead's reset does not count.
                     if (!m_bResetting)
                     {
                         OnObjectMovement(ToPosition - FromPosition);
                     }
-
-                    m_bResetting = false;
                 }
             }
         }
@@ -191,6 +191,8 @@ public class cMovingObjectBehaviour : MonoBehaviour
             deltaTime -= JourneyLeg.m_fTravelTime - JourneyLeg.m_fTravellingForTime;
             //Move onto the next node
             CalculateNextJourneyLeg(ref JourneyLeg, deltaTime);
+            // The leftover now sits in the new leg, so it is not counted again in the loop test.
+            deltaTime = 0.0f;
             //Set the boolean flag to false so we don't add to the delta time (since we've used it up while moving to next leg)
             bDeltaTimeUsed = false;
         }

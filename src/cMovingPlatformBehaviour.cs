@@ -18,6 +18,7 @@ public class cMovingPlatformBehaviour : cMovingObjectBehaviour
 
         //Get local position
         Vector3 LocalPosition = CalculatePositionAfterTime(ref TemporaryJourney, deltaTime);
+        LocalPosition.y += m_HeightOffset;
 
         //Calculate the difference between the node's local space and world space, so we can work out where we are in world space
         //(offset between transforms)

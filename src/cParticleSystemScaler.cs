@@ -39,6 +39,14 @@ public class cParticleSystemScaler : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        if (m_ParticleSystemCopy != null)
+        {
+            Destroy(m_ParticleSystemCopy.gameObject);
+        }
+    }
+
     void LateUpdate()
     {
         if (m_ParticleSystemCopy != null)
@@ -90,6 +98,9 @@ public class cParticleSystemScaler : MonoBehaviour
 
             // set it's copy
             ParticleSystemScaler.m_ParticleSystemCopy = ParticleSystemCopy;
+
+            // on an active system OnEnable has already run without the copy, so turn it on here
+            ParticleSystemCopy.gameObject.SetActive(particleSystem.gameObject.activeInHierarchy);
         }
     }
 }

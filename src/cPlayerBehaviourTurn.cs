@@ -33,14 +33,13 @@ public class cPlayerBehaviourTurn : cPlayerBehaviour
             float fExtraRotation = 0.0f;
             if (IsDone() == false)
             {
-                // Takes the part of the current turn not yet made, so a new turn does not lose it.
-                fExtraRotation = m_fStartRotation - m_fRotation;
+                // Goes back from the current, partial rotation to the settled direction that the
+                // turns are measured from, so the new turn ends on a direction angle.
+                fExtraRotation = m_fEndRotation - GetNextRotationForDirection(m_NextDirection) - m_fRotation;
             }
 
             // Take into account the extra angle
             float fNextRotation = GetNextRotationForDirection(Direction) + fExtraRotation;
-            // The end angle is relative to the current, possibly partial, rotation and not to a
-            // fixed direction angle.
             m_fEndRotation = m_fRotation + fNextRotation;
             m_fStartRotation = m_fRotation;
 

@@ -35,9 +35,9 @@ public class cProjectileBehaviour : MonoBehaviour
 	void Awake()
 	{
 		Vector3 delta = (m_Receiver.transform.localPosition - transform.localPosition);
-		m_fShotDistance = Mathf.Abs(delta.x);
-		// Flight time covers only the x distance, so a projectile arrives in the same time
-		// whatever the z offset; e.g. 6 units at speed 3 gives 2 seconds.
+		m_fShotDistance = delta.magnitude;
+		// Flight time covers the whole distance to the receiver; e.g. 6 units at speed 3 gives 2
+		// seconds.
 		m_fShotTime = m_fShotDistance / m_ProjectileSpeed;
 		m_fShotAngle = Vector3.Angle(delta, Vector3.forward);
 

@@ -44,6 +44,7 @@ public class cRemoteVariables : MonoBehaviour
     void OnDestroy()
     {
         ms_Instance = null;
+        cRemoteData.OnRemoteDataProcessed -= onRemoteDataProcessed;
     }
 
 	/// <summary>

@@ -349,9 +349,8 @@ public class cResultsScreen : cScreen
 
         bool bFreeGiftNow = bFreeGift;
         bool bSponsoredLoan = ((LoanPlayer != null) && (cGame.m_EnableLoansAndEffects));
-        // LoanCharacters stays null when there is no loan manager, and Count is read here without
-        // a check.
-        bool bLoanCharacter = ((LoanCharacters.Count > 0) && (cGame.m_EnableLoansAndEffects));
+        // LoanCharacters stays null when there is no loan manager.
+        bool bLoanCharacter = ((LoanCharacters != null) && (LoanCharacters.Count > 0) && (cGame.m_EnableLoansAndEffects));
         bool bSuggestedPurchase = (m_SuggestedPurchasePlayer != null);
         bool bGatcha = false;
 

@@ -40,8 +40,7 @@ public class cSaveDataComponent_Player : cSaveDataComponent
 		private int			m_WaterDeaths;
 		private int			m_BladeDeaths;
 		/// <summary>
-		/// These death counters are not cleared by ResetToDefault, and m_UncollectedGiftValue is
-		/// not either.
+		/// These death counters are not cleared by ResetToDefault.
 		/// </summary>
 		private int			m_TrainDeaths;
 		private bool		m_bReplayKit;
@@ -61,6 +60,7 @@ public class cSaveDataComponent_Player : cSaveDataComponent
 			m_TimeOfGameFirstRun = 0;
 			m_NextFreeGift = 0;
 			m_UncollectedGift = 0;
+			m_UncollectedGiftValue = 0;
 			m_BatterySaving = false;
 			m_Coins = 0;
 			m_RunsBeforeGameCenter = 0;

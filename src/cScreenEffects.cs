@@ -63,6 +63,7 @@ public class cScreenEffects : MonoBehaviour
 		if(m_ScreenEffect != null)
 		{	
 			m_ScreenEffect.SetActive(false);
+			m_ScreenEffect = null;
 		}
 	}
 

@@ -479,6 +479,11 @@ public class cSet : MonoBehaviour
     void SetupGround()
     {
         cMaterialManager.eMaterials GroundMaterial = cPlayerManager.GetInstance().GetSelectedPlayer().GetComponent<cPlayer>().m_GroundMaterial;
+        // The copy taken on the last activation is replaced below.
+        if (m_GroundMaterial)
+        {
+            Destroy(m_GroundMaterial);
+        }
         m_GroundTiles.GetComponent<Renderer>().material = cMaterialManager.GetInstance().m_Materials[(int)GroundMaterial];
         m_GroundMaterial = m_GroundTiles.GetComponent<Renderer>().material;
     }

@@ -189,6 +189,7 @@ public class cSetManager : MonoBehaviour
     void OnDestroy()
     {
         ms_Instance = null;
+        cGameCenterManager.OnGetScoreSuccess -= RefreshFriendsScores;
     }
 
     //////////////////////////////////////////////////////////////////////////
@@ -232,6 +233,12 @@ public class cSetManager : MonoBehaviour
             if (NewSet == null)
             {
                 NewSet = GetNextSet();
+            }
+
+            // With no free set the track starts shorter.
+            if (NewSet == null)
+            {
+                break;
             }
 
             NewSet.gameObject.SetActive(true);
@@ -296,9 +303,13 @@ public class cSetManager : MonoBehaviour
                 {
                     cSet NewSet = RecycleSet(m_ActiveSets[SetIndex]);
                     // Each replacement continues the band from the current last set, which is
-                    // updated after every append.
-                    NewSet.ApplyBands(m_ActiveSets[m_ActiveSets.Count - 1].ShouldNextSetStartAlternativeBand());
-                    m_ActiveSets.Add(NewSet);
+                    // updated after every append. With no free set the track is one set shorter
+                    // until the next landing.
+                    if (NewSet != null)
+                    {
+                        NewSet.ApplyBands(m_ActiveSets[m_ActiveSets.Count - 1].ShouldNextSetStartAlternativeBand());
+                        m_ActiveSets.Add(NewSet);
+                    }
                     --SetIndex;
                     ++m_SetsGenerated;
                 }
@@ -487,9 +498,9 @@ public class cSetManager : MonoBehaviour
         {
             NewSet.SetPosition(new Vector3(0, 0, PreviousSet.GetPosition().z + NewSet.GetDimensions().y / 2 + PreviousSet.GetDimensions().y / 2));
             NewSet.gameObject.SetActive(true);
+            NewSet.SetStartDistance(m_NextSetStartDistance);
+            m_NextSetStartDistance += (int)NewSet.GetDimensions().y;
         }
-        NewSet.SetStartDistance(m_NextSetStartDistance);
-        m_NextSetStartDistance += (int)NewSet.GetDimensions().y;
 
         return NewSet;
     }

@@ -31,7 +31,8 @@ public class cTextTyper : MonoBehaviour
 
     void Restart()
     {
-        if(m_text != null)
+        // An empty message would restart the typing at once, without ever yielding.
+        if(m_text != null && !string.IsNullOrEmpty(m_message))
         {
             m_text.text = string.Empty;
             StartCoroutine(TypeText());

@@ -391,6 +391,18 @@ namespace Tests
 				Game.Restart();
 				Assert.Equal(3, Game.Save.GetCoins());
 				Assert.Equal(3, Game.Save.GetCoinsCollected());
+
+				// A coin that showed a pot of gold and is shown again as a plain coin leaves alone
+				// the pot that another coin has taken since.
+				cPlayerManager.GetInstance().GetPlayer(0).GetComponent<cPlayer>().m_UnlockPotoGold = true;
+				cCoin[] Coins = Object.FindObjectsOfType<cCoin>();
+				for (int i = 0; i < 4; ++i)
+				{
+					// The first coin rolls a pot and then a coin, the second a pot, the first a coin.
+					cRemoteVariables.GetInstance().m_PotogoldSpawnProbabiity = i % 2 == 0 ? 1 : 0;
+					Coins[i == 2 ? 1 : 0].Show();
+				}
+				Assert.Contains(Coins[1].gameObject.GetComponentsInChildren<Transform>(), Child => Child.name.StartsWith("Potogold"));
 			}
 		}
 

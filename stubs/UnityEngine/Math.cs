@@ -261,6 +261,13 @@ namespace UnityEngine
 			return a + (b - a) * Clamp(t, 0, 1);
 		}
 
+		public static float LerpAngle(float a, float b, float t)
+		{
+			// The difference is taken the short way round, between -180 and 180 degrees.
+			float Difference = ((b - a) % 360 + 540) % 360 - 180;
+			return a + Difference * Clamp(t, 0, 1);
+		}
+
 		public static float SmoothStep(float from, float to, float t)
 		{
 			t = Clamp(t, 0, 1);
