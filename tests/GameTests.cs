@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The start, the menus, a run and its deaths, coins, score and sound (issue 3's jobs).
+	/// The start, the menus, a run and its deaths, coins, score and sound.
 	/// </summary>
 	public class GameTests
 	{

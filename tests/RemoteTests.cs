@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 8: remote settings, the message screen, rate-me and notification permission.
+	/// Remote settings, the message screen, rate-me and notification permission.
 	/// </summary>
 	public class RemoteTests : IDisposable
 	{
@@ -54,7 +54,6 @@ namespace Tests
 			Game.WaitFor(eGameState.STATE_MAIN_MENU);
 		}
 
-		// J58
 		[Fact]
 		public void RemoteMessageShowsOnceAndYesOpensItsLink()
 		{
@@ -73,7 +72,7 @@ namespace Tests
 			}
 		}
 
-		// J58: without a link only OK is offered; a message with a new Id is shown again.
+		// Without a link only OK is offered; a message with a new Id is shown again.
 		[Fact]
 		public void MessageWithoutLinkOffersOKAndANewMessageShowsAgain()
 		{
@@ -91,7 +90,7 @@ namespace Tests
 			}
 		}
 
-		// J62: the run on which the first video offer and the first loan offer show, and the
+		// The run on which the first video offer and the first loan offer show, and the
 		// reward the loan banner then offers for buying the loaned character.
 		[Theory]
 		[InlineData(null, 2, 3, "50")]
@@ -132,7 +131,6 @@ namespace Tests
 			}
 		}
 
-		// J53
 		[Fact]
 		public void RateButtonOpensTheStoreAndStopsThePrompts()
 		{
@@ -146,7 +144,7 @@ namespace Tests
 				}
 				Game.Press("cUIEvents.Results_Rate");
 				Assert.Contains("[open link] market://details?id=", Game.Printed);
-				// Ten minutes on, the third session would prompt (J60), but the rating is recorded.
+				// Ten minutes on, the third session would prompt, but the rating is recorded.
 				LetTimePass(11 * 60);
 				Game.Restart();
 				Game.Restart();
@@ -154,7 +152,6 @@ namespace Tests
 			}
 		}
 
-		// J60
 		[Fact]
 		public void RatePromptFromTheThirdSessionAfterTenMinutes()
 		{
@@ -168,7 +165,7 @@ namespace Tests
 			}
 		}
 
-		// J60: not before ten minutes, and then again only a day after the last prompt.
+		// Not before ten minutes, and then again only a day after the last prompt.
 		[Fact]
 		public void RatePromptWaitsForTimeBetweenRequests()
 		{
@@ -190,7 +187,7 @@ namespace Tests
 			}
 		}
 
-		// J55: asked on the first results screen only; this game's rules refuse the later
+		// Asked on the first results screen only; this game's rules refuse the later
 		// requests, after 36 hours too.
 		[Fact]
 		public void FirstResultsScreenAsksForNotificationPermission()
@@ -208,7 +205,6 @@ namespace Tests
 			}
 		}
 
-		// J61
 		[Fact]
 		public void PermissionButtonsRecordTheAnswer()
 		{

@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 4: the save files and the free gift, played through the scene that host/ builds.
+	/// The save files and the free gift, played through the scene that host/ builds.
 	/// Restart quits and starts the program again on the same data folder.
 	/// </summary>
 	public class SaveTests

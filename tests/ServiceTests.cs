@@ -3,7 +3,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Ads, analytics and the device (issue 7): offer wall, rewarded video, offer banners, sharing,
+	/// Ads, analytics and the device: offer wall, rewarded video, offer banners, sharing,
 	/// the version and the death event.
 	/// </summary>
 	public class ServiceTests

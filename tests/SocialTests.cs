@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Best score, achievements, leaderboards and friends' scores (issue 6).
+	/// Best score, achievements, leaderboards and friends' scores.
 	/// </summary>
 	public class SocialTests
 	{

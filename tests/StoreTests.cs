@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// Issue 5: character select, the store, the gatcha, loans and suggested purchases, played
+	/// Character select, the store, the gatcha, loans and suggested purchases, played
 	/// through the scene that host/ builds. Characters: 0 Explorer (free), 1 Clara, 2 Wizard,
 	/// 3 Ninja (store), 4 Luna (special), 5 Random.
 	/// </summary>
