@@ -26,25 +26,25 @@ public class cAchievements : MonoBehaviour
 		cNativeSocial.DoAfterAgentIsSet(delegate
 		{
 			string socialName = cNativeSocial.Agent.SocialName;
-			string text = null;
+			string nameElement = null;
 			// The platform decides which child element holds the achievement's name; any other
 			// platform leaves m_Achievements null, so UpdateAchievements does nothing.
 			switch (socialName)
 			{
 			case "GameCenter":
-				text = "AppleName";
+				nameElement = "AppleName";
 				break;
 			case "GooglePlay":
-				text = "GoogleName";
+				nameElement = "GoogleName";
 				break;
 			default:
 				if (Debug.isDebugBuild)
 				{
-					Debug.Log((object)("Achievement mapping for '" + socialName + "' not found"));
+					Debug.Log("Achievement mapping for '" + socialName + "' not found");
 				}
 				break;
 			}
-			if (text != null)
+			if (nameElement != null)
 			{
 				m_Achievements = new List<cAchievement>();
 				TextAsset textAsset = Resources.Load("Achievements", typeof(TextAsset)) as TextAsset;
@@ -54,43 +54,43 @@ public class cAchievements : MonoBehaviour
 					// No resolver, so external entities and DTDs in the XML are not fetched.
 					xmlDocument.XmlResolver = null;
 					xmlDocument.LoadXml(textAsset.text);
-					XmlNode xmlNode = xmlDocument.SelectSingleNode("Achievements");
-					if (xmlNode != null)
+					XmlNode rootNode = xmlDocument.SelectSingleNode("Achievements");
+					if (rootNode != null)
 					{
-						for (XmlNode xmlNode2 = xmlNode.FirstChild; xmlNode2 != null; xmlNode2 = xmlNode2.NextSibling)
+						for (XmlNode achievementNode = rootNode.FirstChild; achievementNode != null; achievementNode = achievementNode.NextSibling)
 						{
-							if (xmlNode2.Name == "Achievement")
+							if (achievementNode.Name == "Achievement")
 							{
-								XmlNode xmlNode3 = xmlNode2.FirstChild;
-								string text2 = null;
+								XmlNode childNode = achievementNode.FirstChild;
+								string Name = null;
 								string Type = null;
 								int Amount = 0;
-								while (xmlNode3 != null)
+								while (childNode != null)
 								{
-									if (xmlNode3.Name == text)
+									if (childNode.Name == nameElement)
 									{
-										text2 = xmlNode3.InnerText;
+										Name = childNode.InnerText;
 									}
-									else if (xmlNode3.Name == "Type")
+									else if (childNode.Name == "Type")
 									{
-										Type = xmlNode3.InnerText;
+										Type = childNode.InnerText;
 									}
-									else if (xmlNode3.Name == "Amount")
+									else if (childNode.Name == "Amount")
 									{
 										// int.Parse throws on a missing or non-numeric Amount,
 										// which aborts the rest of the loading.
-										Amount = int.Parse(xmlNode3.InnerText);
+										Amount = int.Parse(childNode.InnerText);
 									}
-									xmlNode3 = xmlNode3.NextSibling;
+									childNode = childNode.NextSibling;
 								}
 								// Entries without a name for this platform are skipped; entries
 								// with an unknown Type are dropped by IsValid.
-								if (text2 != null)
+								if (Name != null)
 								{
-									cAchievement cAchievement2 = new cAchievement(text2, Type, Amount);
-									if (cAchievement2.IsValid())
+									cAchievement achievement = new cAchievement(Name, Type, Amount);
+									if (achievement.IsValid())
 									{
-										m_Achievements.Add(cAchievement2);
+										m_Achievements.Add(achievement);
 									}
 								}
 							}
