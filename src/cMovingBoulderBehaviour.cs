@@ -20,9 +20,9 @@ public class cMovingBoulderBehaviour : cMovingObjectBehaviour
 	{
 		// Distance is converted to degrees of roll: a move of half the circumference gives 180
 		// degrees.
-		float angle = Movement.x / m_fCircumference * 360f;
-		float angle2 = Movement.z / m_fCircumference * 360f;
-		m_Boulder.transform.Rotate(Vector3.right * angle2, Space.World);
-		m_Boulder.transform.Rotate(Vector3.back * angle, Space.World);
+		float fAngleX = Movement.x / m_fCircumference * 360f;
+		float fAngleZ = Movement.z / m_fCircumference * 360f;
+		m_Boulder.transform.Rotate(Vector3.right * fAngleZ, Space.World);
+		m_Boulder.transform.Rotate(Vector3.back * fAngleX, Space.World);
 	}
 }
