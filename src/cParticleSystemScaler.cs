@@ -82,7 +82,7 @@ public class cParticleSystemScaler : MonoBehaviour
         if (ParticleSystemScaler == null)
         {
             // it doesnt, so create a copy of the particle system
-            ParticleSystem ParticleSystemCopy = (ParticleSystem)GameObject.Instantiate(particleSystem);
+            ParticleSystem ParticleSystemCopy = GameObject.Instantiate(particleSystem);
 
             // set the copy to the same position as local
             ParticleSystemCopy.transform.localPosition = new Vector3(0, 0, 0);
