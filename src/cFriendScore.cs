@@ -15,7 +15,7 @@ public class cFriendScore : MonoBehaviour
     public void Show(FFSocial.cSocialPlayer Player)
     {
         // set picture
-        Material FBAvatarMaterial = ((MeshRenderer)m_PictureObject.GetComponent<MeshRenderer>()).materials[1];
+        Material FBAvatarMaterial = m_PictureObject.GetComponent<MeshRenderer>().materials[1];
         Texture2D FBAvatarTexture = FBAvatarMaterial.mainTexture as Texture2D;
         Player.GetAvatar(FFSocial.eSocialType.SOCIAL_NATIVE, ref FBAvatarTexture);
         FBAvatarMaterial.SetTexture("_MainTex", FBAvatarTexture);

@@ -16,11 +16,11 @@ public class cIngameSound : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if ((bool)m_AudioSource)
+		if (m_AudioSource)
 		{
 			// Volume is reset on every enable, because toggles while it was disabled still set its
 			// volume.
-			if ((bool)cSaveDataComponent_Player.GetInstance() && cSaveDataComponent_Player.GetInstance().GetSaveData().GetSoundEnabled() && cAudioManager.GetInstance().IsSoundEnabled())
+			if (cSaveDataComponent_Player.GetInstance() && cSaveDataComponent_Player.GetInstance().GetSaveData().GetSoundEnabled() && cAudioManager.GetInstance().IsSoundEnabled())
 			{
 				m_AudioSource.volume = 1f;
 			}
@@ -33,7 +33,7 @@ public class cIngameSound : MonoBehaviour
 
 	public void SetSoundVolume(float volume)
 	{
-		if ((bool)m_AudioSource)
+		if (m_AudioSource)
 		{
 			m_AudioSource.volume = volume;
 		}

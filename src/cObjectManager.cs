@@ -63,14 +63,14 @@ public class cObjectManager : MonoBehaviour
         {
             for (int i = 0; i < m_ObjectCopies; i++)
             {
-                m_Objects[j, i] = (GameObject)Instantiate(m_ObjectTemplates[j]);
+                m_Objects[j, i] = Instantiate(m_ObjectTemplates[j]);
                 m_Objects[j, i].SetActive(false);
             }
         }
 
         for (int i = 0; i < (int)eIndividualObjectTypes.INDIVIDUAL_OBJECT_TYPE_COUNT; i++)
         {
-            m_IndividualObjects[i] = (GameObject)Instantiate(m_IndividualObjectTemplates[i]);
+            m_IndividualObjects[i] = Instantiate(m_IndividualObjectTemplates[i]);
             m_IndividualObjects[i].SetActive(false);
         }
     }
