@@ -30,10 +30,10 @@ public class cPlayerManager : MonoBehaviour {
 		ms_Instance = this;
 
 		// Load the character ids.
-		TextAsset ScoreFileXML = Resources.Load("CharacterIDs", typeof(TextAsset)) as TextAsset;
-		if (ScoreFileXML != null) {
+		TextAsset CharacterIDsXML = Resources.Load("CharacterIDs", typeof(TextAsset)) as TextAsset;
+		if (CharacterIDsXML != null) {
 			XmlDocument doc = new XmlDocument();
-			doc.LoadXml(ScoreFileXML.text);
+			doc.LoadXml(CharacterIDsXML.text);
 			XmlNode node = doc.SelectSingleNode("Characters");
 			if (node != null) {
 				XmlNode child = node.FirstChild;
@@ -117,8 +117,7 @@ public class cPlayerManager : MonoBehaviour {
 		return m_Players.Count;
 	}
 	public GameObject GetSelectedPlayer() {
-		cSaveDataComponent_Player mx = cSaveDataComponent_Player.GetInstance();
-		int SelectedCharacter = mx.GetSaveData().GetSelectedCharacter();
+		int SelectedCharacter = cSaveDataComponent_Player.GetInstance().GetSaveData().GetSelectedCharacter();
 		return this.GetPlayer(SelectedCharacter);
 	}
 	public void EquipSelectedPlayer() {
@@ -141,8 +140,7 @@ public class cPlayerManager : MonoBehaviour {
 				int DefaultCharacter = this.GetNameID(m_DefaultPlayer.GetComponent<cPlayer>().m_PlayerName);
 				Player = this.GetPlayer(DefaultCharacter).GetComponent<cPlayer>();
 				cSaveDataComponent_Player.GetInstance().GetSaveData().SetSelectedCharacter(DefaultCharacter);
-				cSaveDataManager a = ElneRex.SaveData.cSaveDataManager.GetInstance() ;
-				a.SaveGame();
+				cSaveDataManager.GetInstance().SaveGame();
 			}
 			if (Player != null) {
 				// A random character is a placeholder; a real unlocked character is picked,
@@ -154,8 +152,7 @@ public class cPlayerManager : MonoBehaviour {
 						// They are not unlocked, reset the selected character to the first one.
 						Player = this.GetPlayer(0).GetComponent<cPlayer>();
 						cSaveDataComponent_Player.GetInstance().GetSaveData().SetSelectedCharacter(0);
-						cSaveDataManager a = ElneRex.SaveData.cSaveDataManager.GetInstance() ;
-						a.SaveGame();
+						cSaveDataManager.GetInstance().SaveGame();
 					}
 					cPlayerController.GetInstance().SetPlayer(Player.gameObject);
 				}
