@@ -30,8 +30,8 @@ public class cMovingPlatformTile : cTile
 
 	public override bool WillWorldPositionAndDimensionsBeOnAfterTime( Vector3 Position, Vector3 Dimensions, float deltaTime )
 	{
-		Vector3 LocalPosition = GetWorldPositionAfterTime( deltaTime );
-		Vector3 LocalDimensions = GetDimensions();
+		Vector3 PredictedPosition = GetWorldPositionAfterTime( deltaTime );
+		Vector3 TileDimensions = GetDimensions();
 
 		// A hit at the current position counts as well as one at the predicted position, so a jump
 		// is not missed while the platform moves away.
@@ -40,7 +40,7 @@ public class cMovingPlatformTile : cTile
 			return true;
 		}
 
-		if (HasCollision2D( Position, Dimensions, LocalPosition, LocalDimensions ))
+		if (HasCollision2D( Position, Dimensions, PredictedPosition, TileDimensions ))
 		{
 			return true;
 		}

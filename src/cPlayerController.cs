@@ -684,10 +684,10 @@ public class cPlayerController : cInput
 
         //move the light
 
-        var tmp = transform.localPosition;
+        var PlayerLocalPosition = transform.localPosition;
 
         // Keeps the light at its saved height while it follows the player in x and z.
-        m_Light.transform.localPosition = new Vector3(tmp.x, m_fLightHeight, tmp.z);
+        m_Light.transform.localPosition = new Vector3(PlayerLocalPosition.x, m_fLightHeight, PlayerLocalPosition.z);
     }
 
 	private void ApplyScale()
