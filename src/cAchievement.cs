@@ -36,15 +36,15 @@ public class cAchievement
 		// Progress is the statistic over the target, clamped to 0..1 and scaled to percent; 30
 		// coins against a target of 120 gives 25.0. A target of zero makes the float division
 		// infinite or NaN, not an exception.
-		double num = (double)Mathf.Clamp((float)amountFromType / (float)m_Amount, 0f, 1f) * 100.0;
+		double percent = Mathf.Clamp((float)amountFromType / m_Amount, 0f, 1f) * 100.0;
 		// Only progress above the last reported value is sent, so the dictionary never receives a
 		// drop and unchanged achievements are skipped. The key is "Achievement" plus the platform
 		// name.
-		if ((float)num > PlayerPrefs.GetFloat("Achievement" + m_Name))
+		if ((float)percent > PlayerPrefs.GetFloat("Achievement" + m_Name))
 		{
 			// Add throws if two achievements share a platform name within one update.
-			dict.Add(m_Name, num);
-			PlayerPrefs.SetFloat("Achievement" + m_Name, (float)num);
+			dict.Add(m_Name, percent);
+			PlayerPrefs.SetFloat("Achievement" + m_Name, (float)percent);
 		}
 	}
 
@@ -98,7 +98,7 @@ public class cAchievement
 		if (IsValidType(Type))
 		{
 			// The order must match the eTypes values, because the enum value is used as the index.
-			string[] array = new string[11]
+			string[] names = new string[(int)eTypes.TYPE_COUNT]
 			{
 				"Score",
 				"CoinsCollected",
@@ -112,7 +112,7 @@ public class cAchievement
 				"BladeDeath",
 				"TrainDeath"
 			};
-			return array[(int)Type];
+			return names[(int)Type];
 		}
 		return null;
 	}
@@ -122,7 +122,7 @@ public class cAchievement
 	/// </summary>
 	public static eTypes GetTypeFromName(string Name)
 	{
-		for (int i = 0; i < 11; i++)
+		for (int i = 0; i < (int)eTypes.TYPE_COUNT; i++)
 		{
 			string nameFromType = GetNameFromType((eTypes)i);
 			if (nameFromType == Name)
