@@ -39,7 +39,7 @@ public class cCoin : MonoBehaviour
         // one key.
         m_CollectionTime = m_CollectionAnimation.keys[m_CollectionAnimation.length - 1].time;
 
-        m_CollectEffect = (GameObject)Instantiate(cObjectManager.GetInstance().m_CoinCollectEffectTemplate);
+        m_CollectEffect = Instantiate(cObjectManager.GetInstance().m_CoinCollectEffectTemplate);
         m_CollectEffect.transform.SetParent(gameObject.transform);
         m_CollectEffect.transform.localScale = Vector3.one;
         m_CollectEffect.transform.localEulerAngles = new Vector3(270, 0, 0);

@@ -23,7 +23,7 @@ public class cTrainTrackSignalBehaviour : MonoBehaviour
 		
 		for (int i = 0; i < m_GreeenTemplates.Count; i++)
 		{
-			m_GreenObjects.Add(Instantiate(m_GreeenTemplates[i]) as GameObject);
+			m_GreenObjects.Add(Instantiate(m_GreeenTemplates[i]));
 			Vector3 position = m_GreenObjects[i].transform.localPosition;
 			// Reparenting keeps the template's local position, so templates are laid out relative
 			// to the signal's parent.
@@ -33,7 +33,7 @@ public class cTrainTrackSignalBehaviour : MonoBehaviour
 
 		for (int i = 0; i < m_RedTemplates.Count; i++)
 		{
-			m_RedObjects.Add(Instantiate(m_RedTemplates[i]) as GameObject);
+			m_RedObjects.Add(Instantiate(m_RedTemplates[i]));
 			Vector3 position = m_RedObjects[i].transform.localPosition;
 			m_RedObjects[i].transform.SetParent(transform.parent);
 			m_RedObjects[i].transform.localPosition = position;
