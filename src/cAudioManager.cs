@@ -109,22 +109,22 @@ public class cAudioManager : MonoBehaviour
         m_DelayedSounds = new List<cSoundData>();
         m_IngameSounds = new List<cIngameSound>();
         m_bSoundEnabled = true;
-        Dictionary<eSound, string> dictionary = new Dictionary<eSound, string>();
-        dictionary.Add(eSound.PLAYER_DEATH, "Audio/Sounds/Character/Indy_Death");
-        dictionary.Add(eSound.PLAYER_IMPACT, "Audio/Sounds/Character/Indy_Impact");
-        dictionary.Add(eSound.PLAYER_SPLASH, "Audio/Sounds/Character/Indy_Splash");
-        dictionary.Add(eSound.PLAYER_JUMP, "Audio/Sounds/Character/Indy_Jump");
-        dictionary.Add(eSound.COIN_COLLECT, "Audio/Sounds/Coin_Collect");
-        dictionary.Add(eSound.WATER_IMPACT, "Audio/Sounds/Water_Impact");
-        dictionary.Add(eSound.FLOOR_CRACK, "Audio/Sounds/Floor_Crack");
-        dictionary.Add(eSound.FLOOR_BREAK, "Audio/Sounds/Floor_Break");
-        dictionary.Add(eSound.LAVA_IMPACT, "Audio/Sounds/Lava_Impact");
-        dictionary.Add(eSound.STONE_IMPACT, "Audio/Sounds/Stone_Impact");
-        dictionary.Add(eSound.COIN_SHOWER, "Audio/Sounds/Coin_Shower");
-        dictionary.Add(eSound.STUPID_STING, "Audio/Sounds/POL-pyramid-sands-stinger");
-        dictionary.Add(eSound.SLOT_MACHINE_PULL, "Audio/Sounds/SlotMachine_Pull");
-        dictionary.Add(eSound.SLOT_MACHINE_STOP, "Audio/Sounds/SlotMachine_Stop03");
-        m_SoundsPath = dictionary;
+        Dictionary<eSound, string> soundPaths = new Dictionary<eSound, string>();
+        soundPaths.Add(eSound.PLAYER_DEATH, "Audio/Sounds/Character/Indy_Death");
+        soundPaths.Add(eSound.PLAYER_IMPACT, "Audio/Sounds/Character/Indy_Impact");
+        soundPaths.Add(eSound.PLAYER_SPLASH, "Audio/Sounds/Character/Indy_Splash");
+        soundPaths.Add(eSound.PLAYER_JUMP, "Audio/Sounds/Character/Indy_Jump");
+        soundPaths.Add(eSound.COIN_COLLECT, "Audio/Sounds/Coin_Collect");
+        soundPaths.Add(eSound.WATER_IMPACT, "Audio/Sounds/Water_Impact");
+        soundPaths.Add(eSound.FLOOR_CRACK, "Audio/Sounds/Floor_Crack");
+        soundPaths.Add(eSound.FLOOR_BREAK, "Audio/Sounds/Floor_Break");
+        soundPaths.Add(eSound.LAVA_IMPACT, "Audio/Sounds/Lava_Impact");
+        soundPaths.Add(eSound.STONE_IMPACT, "Audio/Sounds/Stone_Impact");
+        soundPaths.Add(eSound.COIN_SHOWER, "Audio/Sounds/Coin_Shower");
+        soundPaths.Add(eSound.STUPID_STING, "Audio/Sounds/POL-pyramid-sands-stinger");
+        soundPaths.Add(eSound.SLOT_MACHINE_PULL, "Audio/Sounds/SlotMachine_Pull");
+        soundPaths.Add(eSound.SLOT_MACHINE_STOP, "Audio/Sounds/SlotMachine_Stop03");
+        m_SoundsPath = soundPaths;
         m_AmbientsPath = new string[1]
         {
             "Audio/Ambient/Temple_Ambient_Loop"
@@ -143,18 +143,18 @@ public class cAudioManager : MonoBehaviour
 		ms_Instance = this;
 		for (int i = 0; i < m_Channels.Length; i++)
 		{
-			GameObject gameObject = new GameObject();
-			gameObject.transform.parent = base.gameObject.transform;
-			gameObject.name = "Channel_" + i;
-			m_Channels[i] = gameObject.AddComponent<AudioSource>();
+			GameObject channelObject = new GameObject();
+			channelObject.transform.parent = base.gameObject.transform;
+			channelObject.name = "Channel_" + i;
+			m_Channels[i] = channelObject.AddComponent<AudioSource>();
 			m_Channels[i].playOnAwake = false;
 			m_SoundsPlayedOnChannel[i] = eSound.NOT_SET;
 			m_ChannelAudioPaused[i] = false;
 		}
-		GameObject gameObject2 = new GameObject();
-		gameObject2.transform.parent = base.gameObject.transform;
-		gameObject2.name = "Ambient";
-		m_Ambient = gameObject2.AddComponent<AudioSource>();
+		GameObject ambientObject = new GameObject();
+		ambientObject.transform.parent = base.gameObject.transform;
+		ambientObject.name = "Ambient";
+		m_Ambient = ambientObject.AddComponent<AudioSource>();
 		m_Ambient.loop = true;
 		LoadCommonSounds();
 	}
@@ -388,25 +388,24 @@ public class cAudioManager : MonoBehaviour
 
 	private void LoadCommonSounds()
 	{
-		for (eSound eSound2 = eSound.PLAYER_DEATH; eSound2 < eSound.END_OF_COMMON_SOUNDS; eSound2++)
+		for (eSound sound = eSound.PLAYER_DEATH; sound < eSound.END_OF_COMMON_SOUNDS; sound++)
 		{
-			m_TemporarySoundData.m_Type = eSound2;
-			string value;
-			if (m_SoundsPath.TryGetValue(eSound2, out value))
+			m_TemporarySoundData.m_Type = sound;
+			string path;
+			if (m_SoundsPath.TryGetValue(sound, out path))
 			{
 				// Resources.Load returns null for a missing asset; such a sound is kept in the
 				// table but never plays.
-				m_TemporarySoundData.m_AudioClip = (AudioClip)Resources.Load(value, typeof(AudioClip));
-				m_TemporarySoundData.m_bLoop = IsSoundLooped(eSound2);
-				m_SoundsLoaded.Add(eSound2, m_TemporarySoundData);
+				m_TemporarySoundData.m_AudioClip = (AudioClip)Resources.Load(path, typeof(AudioClip));
+				m_TemporarySoundData.m_bLoop = IsSoundLooped(sound);
+				m_SoundsLoaded.Add(sound, m_TemporarySoundData);
 			}
 		}
 	}
 
 	private bool IsSoundLooped(eSound sound)
 	{
-		bool result = false;
-		return result;
+		return false;
 	}
 
 	public void RegisterInGameSound(cIngameSound sound)
