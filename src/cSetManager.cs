@@ -120,62 +120,62 @@ public class cSetManager : MonoBehaviour
 
         for (int i = 0; i < m_StartSetTemplates.Count; ++i)
         {
-            m_SetObjects[0].Add(new List<GameObject>());
+            m_SetObjects[(int)cSet.eDifficulty.START].Add(new List<GameObject>());
             // Each template gets m_SetCopies instances, so the same template can be on screen more
             // than once, as CanSpawnSet allows.
             for (int j = 0; j < m_SetCopies; ++j)
             {
-                m_SetObjects[0][i].Add(CreateSetFromTemplate(m_StartSetTemplates, i, cSet.eDifficulty.START));
+                m_SetObjects[(int)cSet.eDifficulty.START][i].Add(CreateSetFromTemplate(m_StartSetTemplates, i, cSet.eDifficulty.START));
             }
         }
 
         for (int i = 0; i < m_EasySetTemplates.Count; ++i)
         {
-            m_SetObjects[1].Add(new List<GameObject>());
+            m_SetObjects[(int)cSet.eDifficulty.EASY].Add(new List<GameObject>());
             for (int j = 0; j < m_SetCopies; ++j)
             {
-                m_SetObjects[1][i].Add(CreateSetFromTemplate(m_EasySetTemplates, i, cSet.eDifficulty.EASY));
+                m_SetObjects[(int)cSet.eDifficulty.EASY][i].Add(CreateSetFromTemplate(m_EasySetTemplates, i, cSet.eDifficulty.EASY));
             }
         }
 
         for (int i = 0; i < m_MediumSetTemplates.Count; ++i)
         {
-            m_SetObjects[2].Add(new List<GameObject>());
+            m_SetObjects[(int)cSet.eDifficulty.MEDIUM].Add(new List<GameObject>());
             for (int j = 0; j < m_SetCopies; ++j)
             {
-                m_SetObjects[2][i].Add(CreateSetFromTemplate(m_MediumSetTemplates, i, cSet.eDifficulty.MEDIUM));
+                m_SetObjects[(int)cSet.eDifficulty.MEDIUM][i].Add(CreateSetFromTemplate(m_MediumSetTemplates, i, cSet.eDifficulty.MEDIUM));
             }
         }
 
         for (int i = 0; i < m_HardSetTemplates.Count; ++i)
         {
-            m_SetObjects[3].Add(new List<GameObject>());
+            m_SetObjects[(int)cSet.eDifficulty.HARD].Add(new List<GameObject>());
             for (int j = 0; j < m_SetCopies; ++j)
             {
-                m_SetObjects[3][i].Add(CreateSetFromTemplate(m_HardSetTemplates, i, cSet.eDifficulty.HARD));
+                m_SetObjects[(int)cSet.eDifficulty.HARD][i].Add(CreateSetFromTemplate(m_HardSetTemplates, i, cSet.eDifficulty.HARD));
             }
         }
 
         for (int i = 0; i < m_VeryHardSetTemplates.Count; ++i)
         {
-            m_SetObjects[4].Add(new List<GameObject>());
+            m_SetObjects[(int)cSet.eDifficulty.VERY_HARD].Add(new List<GameObject>());
             for (int j = 0; j < m_SetCopies; ++j)
             {
-                m_SetObjects[4][i].Add(CreateSetFromTemplate(m_VeryHardSetTemplates, i, cSet.eDifficulty.VERY_HARD));
+                m_SetObjects[(int)cSet.eDifficulty.VERY_HARD][i].Add(CreateSetFromTemplate(m_VeryHardSetTemplates, i, cSet.eDifficulty.VERY_HARD));
             }
         }
 
         for (int i = 0; i < m_TutorialStartTemplate.Count; ++i)
         {
-            m_SetObjects[5].Add(new List<GameObject>());
+            m_SetObjects[(int)cSet.eDifficulty.TUTORIAL_START].Add(new List<GameObject>());
             // Tutorial sets are single copies, and all of them are put under index 0.
-            m_SetObjects[5][0].Add(CreateSetFromTemplate(m_TutorialStartTemplate, 0, cSet.eDifficulty.TUTORIAL_START));
+            m_SetObjects[(int)cSet.eDifficulty.TUTORIAL_START][0].Add(CreateSetFromTemplate(m_TutorialStartTemplate, 0, cSet.eDifficulty.TUTORIAL_START));
         }
 
         for (int i = 0; i < m_TutorialTemplate.Count; ++i)
         {
-            m_SetObjects[6].Add(new List<GameObject>());
-            m_SetObjects[6][0].Add(CreateSetFromTemplate(m_TutorialTemplate, 0, cSet.eDifficulty.TUTORIAL));
+            m_SetObjects[(int)cSet.eDifficulty.TUTORIAL].Add(new List<GameObject>());
+            m_SetObjects[(int)cSet.eDifficulty.TUTORIAL][0].Add(CreateSetFromTemplate(m_TutorialTemplate, 0, cSet.eDifficulty.TUTORIAL));
         }
 
         // The reset is deferred by one frame so that the other singletons used in Reset, such as
