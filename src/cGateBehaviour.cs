@@ -100,13 +100,13 @@ public class cGateBehaviour : MonoBehaviour
                 case eState.STATE_OPENING:
                     
                     //Do the reverse of closing
-                    float fCurve2 = m_OpenAnimation.Evaluate(Mathf.Clamp(m_fTimer, 0.0f, m_fOpeningTime));
+                    float fOpenCurve = m_OpenAnimation.Evaluate(Mathf.Clamp(m_fTimer, 0.0f, m_fOpeningTime));
                     // A curve value of 0 gives the half-closed x and 1 gives the full open x, the
                     // reverse of closing.
-                    Vector3 LeftPosition2 = new Vector3(m_LeftPosition.x / 2.0f + (m_LeftPosition.x / 2.0f) * fCurve2, m_LeftPosition.y, m_LeftPosition.z);
-                    Vector3 RightPosition2 = new Vector3(m_RightPosition.x / 2.0f + (m_RightPosition.x / 2.0f) * fCurve2, m_RightPosition.y, m_RightPosition.z);
-                    m_LeftGate.transform.localPosition = LeftPosition2;
-                    m_RightGate.transform.localPosition = RightPosition2;
+                    Vector3 OpeningLeftPosition = new Vector3(m_LeftPosition.x / 2.0f + (m_LeftPosition.x / 2.0f) * fOpenCurve, m_LeftPosition.y, m_LeftPosition.z);
+                    Vector3 OpeningRightPosition = new Vector3(m_RightPosition.x / 2.0f + (m_RightPosition.x / 2.0f) * fOpenCurve, m_RightPosition.y, m_RightPosition.z);
+                    m_LeftGate.transform.localPosition = OpeningLeftPosition;
+                    m_RightGate.transform.localPosition = OpeningRightPosition;
 
                     if (m_fTimer >= m_fOpeningTime)
                     {
