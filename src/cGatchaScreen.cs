@@ -154,8 +154,7 @@ public class cGatchaScreen : cScreen {
     }
 
     public float GetPanelWidth() {
-        float Width = (m_Panel.GetComponent<RectTransform>().rect.width - 6) * m_Canvas.scaleFactor;
-        return Width;
+        return (m_Panel.GetComponent<RectTransform>().rect.width - 6) * m_Canvas.scaleFactor;
     }
 
     public Texture2D GetScreenshot() { return m_Screenshot; }

@@ -67,7 +67,7 @@ public class cTrain : MonoBehaviour
         m_StartPosition = StartPosition;
 
         // Spawning stops early if the pool runs out, so fewer carts than rolled may appear.
-        float fZ = -0;
+        float fZ = 0.0f;
         while (m_CartCount < iNumCarts)
         {
             // figure out what cart adding
@@ -89,7 +89,7 @@ public class cTrain : MonoBehaviour
             {
                 m_Carts.Add(Cart);
 
-                Cart.transform.localPosition = new Vector3(0, 0, 0 + fZ);
+                Cart.transform.localPosition = new Vector3(0, 0, fZ);
             }
             else
             {
