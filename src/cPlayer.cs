@@ -126,7 +126,7 @@ public class cPlayer : MonoBehaviour, iStoreItem
     void OnEnable()
     {
         bool showPlayerEffect = true;
-        bool retainHeight = true;
+        bool parentToPlayer = true;
 
         if (m_bUICharacter)
         {
@@ -149,7 +149,7 @@ public class cPlayer : MonoBehaviour, iStoreItem
                 // Clears the previous character's camera effects before starting this one's, so
                 // effects never stack.
                 gameCamera.ResetEffects();
-                for (int Effect = 0; Effect < 21; ++Effect)
+                for (int Effect = 0; Effect < m_CameraEffects.Length; ++Effect)
                 {
                     if (m_CameraEffects[Effect] == true)
                     {
@@ -168,7 +168,7 @@ public class cPlayer : MonoBehaviour, iStoreItem
             // following the model's hop, and LateUpdate moves it along the track.
             if (m_RetainPlayerEffectHeight)
             {
-                retainHeight = false;
+                parentToPlayer = false;
             }
         }
 
@@ -176,7 +176,7 @@ public class cPlayer : MonoBehaviour, iStoreItem
         {
             m_PlayerEffect.SetActive(showPlayerEffect);
 
-            if (retainHeight == true)
+            if (parentToPlayer == true)
             {
                 m_PlayerEffect.transform.SetParent(transform, false);
             }
