@@ -308,14 +308,14 @@ public class cCharacterSelectScreen : MonoBehaviour {
         if (bLeft) {
             if (m_Target > 0) {
                 m_Target--;
-                m_TargetH = (float)m_Target / (float)(m_Characters.Count - 1);
+                m_TargetH = (float)m_Target / (m_Characters.Count - 1);
                 m_LerpH = true;
                 m_ForceIndex = -1;
             }
         } else {
             if (m_Target < (m_Characters.Count - 1)) {
                 m_Target++;
-                m_TargetH = (float)m_Target / (float)(m_Characters.Count - 1);
+                m_TargetH = (float)m_Target / (m_Characters.Count - 1);
                 m_LerpH = true;
                 m_ForceIndex = -1;
             }
@@ -352,7 +352,7 @@ public class cCharacterSelectScreen : MonoBehaviour {
 
             m_Target = Mathf.Clamp(m_Target, 0, m_CharacterSprites.Count - 1);
         } else {
-            float TargetH = (float)m_Target / (float)(m_Characters.Count - 1);
+            float TargetH = (float)m_Target / (m_Characters.Count - 1);
             // Otherwise the target moves on only if it lags more than a quarter step behind the
             // current position in the direction of travel.
             float Offset = 1f / (m_Characters.Count - 1);
@@ -370,7 +370,7 @@ public class cCharacterSelectScreen : MonoBehaviour {
         }
 
         if ((m_ScrollRect.horizontal && m_SnapInH) && (m_ScrollRect.horizontalNormalizedPosition > 0) && (m_ScrollRect.horizontalNormalizedPosition < 1)) {
-            m_TargetH = (float)m_Target / (float)(m_Characters.Count - 1);
+            m_TargetH = (float)m_Target / (m_Characters.Count - 1);
             m_LerpH = true;
         }
 
@@ -471,7 +471,7 @@ public class cCharacterSelectScreen : MonoBehaviour {
             } else if (Index == (m_Characters.Count - 1)) {
                 m_ScrollRect.horizontalNormalizedPosition = 1;
             } else {
-                m_ScrollRect.horizontalNormalizedPosition = (float)m_Target / (float)(m_Characters.Count - 1);
+                m_ScrollRect.horizontalNormalizedPosition = (float)m_Target / (m_Characters.Count - 1);
             }
 
             m_LerpH = false;

@@ -78,7 +78,7 @@ public class cCoinSpaff : MonoBehaviour
             if (m_bCountUp)
             {
                 float t = Mathf.SmoothStep(0.0f, 1.0f, m_fCountUpTimer / fUsedCountUpTime);
-                float fCoins = (float)m_Amount * t;
+                float fCoins = m_Amount * t;
                 // This counts up from the old total by an eased share of m_Amount. Truncating
                 // means the final value is never drawn here.
                 int iCoins = m_CoinsAmount + (int)fCoins;
