@@ -54,10 +54,10 @@ public class cPlayerBehaviourJump : cPlayerBehaviour
     {
         if (!IsDone())
         {
-            float fValue = (m_fTimer / m_fAnimationTime);
+            float fProgress = (m_fTimer / m_fAnimationTime);
             // The falling term grows with the fifth power of progress, so the drop comes almost
             // entirely at the end; at half progress it is about 3% of the offset.
-            return m_fValue + (m_fStartHeight + (m_fEndHeight - m_fStartHeight)*fValue) + (m_fFallingOffset * Mathf.Pow(fValue, 5));
+            return m_fValue + (m_fStartHeight + (m_fEndHeight - m_fStartHeight)*fProgress) + (m_fFallingOffset * Mathf.Pow(fProgress, 5));
         }
 
         return m_fStartHeight + m_fFallingOffset;
