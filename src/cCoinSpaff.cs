@@ -33,7 +33,7 @@ public class cCoinSpaff : MonoBehaviour
         // next SpaffCoins call.
         for(int i = 0; i < m_FlyingCoinCount; i++)
         {
-            GameObject clFlyingCoin = GameObject.Instantiate(m_FlyingCoinTemplate) as GameObject;
+            GameObject clFlyingCoin = GameObject.Instantiate(m_FlyingCoinTemplate);
             clFlyingCoin.transform.SetParent(transform, false);
             clFlyingCoin.SetActive(false);
             m_FlyingCoins.Add(clFlyingCoin);
